@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps one instance across scenes and forwards focus changes. A later duplicate destroys its own
+/// GameObject.
+/// </summary>
+public class MyAppodealPrefab : MonoBehaviour
+{
+    void Awake()
+    {
+        MyAppodealPrefab[] myAppodealPrefabs = FindObjectsOfType<MyAppodealPrefab>();
+        if (myAppodealPrefabs.Length > 1)
+        {
+            Destroy(gameObject);
+        }
+        else
+        {
+            DontDestroyOnLoad(this);
+        }
+    }
+
+    public void OnApplicationFocus(bool focusStatus)
+    {
+        MyAppodeal.OnApplicationFocus(focusStatus);
+    }
+}

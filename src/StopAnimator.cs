@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class StopAnimator : MonoBehaviour 
+{
+    //Остановить анимацию
+    public void StopAnim()
+    {
+        GetComponent<Animator>().enabled = false;
+    }
+}
