@@ -106,12 +106,11 @@ public class SaveLocal : MonoBehaviour
 		// Icons 29 and 30 are the arrow and bolt; at most one is recorded, and arrow wins if both
 		// are on.
 		if (P.Icons [29].GetComponent<EquipmentScript> ().OnPlayer) {
-			PlayerPrefs.SetString ("IslandArrow", "Icon_Arrow");
+			PlayerPrefs.SetString ("IslandArrow" + SaveNumber, "Icon_Arrow");
 		} else if (P.Icons [30].GetComponent<EquipmentScript> ().OnPlayer) {
-			PlayerPrefs.SetString ("IslandArrow", "Icon_Bolt");
+			PlayerPrefs.SetString ("IslandArrow" + SaveNumber, "Icon_Bolt");
 		} else {
-			// The arrow key has no slot suffix, so all slots and the respawn state share it.
-			PlayerPrefs.SetString ("IslandArrow", "");
+			PlayerPrefs.SetString ("IslandArrow" + SaveNumber, "");
 		}
 
 		int size = P.EquipmentForSave.Count;
@@ -235,6 +234,7 @@ public class SaveLocal : MonoBehaviour
 	{
 		// Respawn puts the player back at the start point with full vitals, then reads the rest
 		// from the "Ressuraction" keys.
+		CurrentSave = PlayerPrefs.GetString ("IslandSaveNumber");
 		if (Res == true) {
 			SaveNumber = "Ressuraction"; 
 			
@@ -244,7 +244,6 @@ public class SaveLocal : MonoBehaviour
 			P.FOOD = 100;
 			P.WATER = 100;
 		} else {
-			CurrentSave = PlayerPrefs.GetString ("IslandSaveNumber");
 			switch (CurrentSave) {
 			case "NewGame":
 				SaveNumber = "0";
@@ -263,9 +262,10 @@ public class SaveLocal : MonoBehaviour
 				break;
 			}
 			
-			// CurrentSave is replaced by the chosen slot after the last-saved slot has picked the
-			// suffix, so later saves go to the chosen slot.
-			CurrentSave = PlayerPrefs.GetString ("IslandSaveSlot");
+			// A new game saves to the slot chosen for it; a loaded slot keeps saving to itself.
+			if (SaveNumber == "0") {
+				CurrentSave = PlayerPrefs.GetString ("IslandSaveSlot");
+			}
 			
 			PlayerPrefs.SetInt ("Gold", PlayerPrefs.GetInt ("Gold" + SaveNumber, 10));
 			
@@ -344,9 +344,9 @@ public class SaveLocal : MonoBehaviour
 		// EkvValue.
 		CreateEqupment ();
 
-		if (PlayerPrefs.GetString ("IslandArrow") == "Icon_Arrow") {
+		if (PlayerPrefs.GetString ("IslandArrow" + SaveNumber) == "Icon_Arrow") {
 			P.Icons [29].GetComponent<EquipmentScript> ().OnPlayer = true;
-		} else if (PlayerPrefs.GetString ("IslandArrow") == "Icon_Bolt") {
+		} else if (PlayerPrefs.GetString ("IslandArrow" + SaveNumber) == "Icon_Bolt") {
 			P.Icons [30].GetComponent<EquipmentScript> ().OnPlayer = true;
 		}
 
