@@ -36,7 +36,7 @@ public class CraftController : MonoBehaviour {
 	public Text CraftName;
 	public Text ResultText;
 	public Text CraftButtonText;
-	private string[] NameOfCraftRes = new string[18];
+	private string[] NameOfCraftRes = new string[19];
 	public string CraftString="Craft";
 	public string Sec="Sec.";
 	private bool IsOpenFromGame;
@@ -82,7 +82,7 @@ public class CraftController : MonoBehaviour {
 		NameOfCraftRes[11]="Leather";
 		NameOfCraftRes[12]="BonePlate";
 		NameOfCraftRes[13]="Fat";
-		NameOfCraftRes[13]="Glass";
+		NameOfCraftRes[18]="Glass";
 		NameOfCraftRes[14]="Sand";
 		NameOfCraftRes[15]="Iron";
 		NameOfCraftRes[16]="IronIngot";

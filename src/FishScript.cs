@@ -37,10 +37,9 @@ public class FishScript : MonoBehaviour
 		
 		//Рыбка плавает
 		SwimTimer += Time.deltaTime;
-		// After 100 seconds the idle flag stays off, and SwimTimer is never reset, so this runs
-		// every frame from then on.
 		if (SwimTimer >= 100)
 		{
+			SwimTimer = 0;
 			FishStartRun ();
 		}
 	}

@@ -227,9 +227,9 @@ public class FurnitureController : MonoBehaviour
     {
         P.ShowVideo();
         TG.IHour += (int)SkipSlider.value;
-        if (TG.IHour >= 23)
+        if (TG.IHour >= 24)
         {
-            TG.IHour -= 23;
+            TG.IHour -= 24;
         }
         TG.SetWorld();
         EndSkipTime();

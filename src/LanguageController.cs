@@ -216,9 +216,7 @@ public class LanguageController : MonoBehaviour
                     break;
                 case "Icon_MeatPie":
                     P.Icons[i].transform.FindChild("Info").GetComponent<Text>().text = Localization.instance.getTextByKey("#GameIconMeatPieInfo");
-                    // The Info2 key here is the berry pie's, so this icon shows the same second
-                    // line as Icon_BerriePie.
-                    P.Icons[i].transform.FindChild("Info2").GetComponent<Text>().text = Localization.instance.getTextByKey("#GameIconBerriePieInfo2");
+                    P.Icons[i].transform.FindChild("Info2").GetComponent<Text>().text = Localization.instance.getTextByKey("#GameIconMeatPieInfo2");
                     break;
                 case "Icon_BerriePie":
                     P.Icons[i].transform.FindChild("Info").GetComponent<Text>().text = Localization.instance.getTextByKey("#GameIconBerriePieInfo");

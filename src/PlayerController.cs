@@ -517,7 +517,7 @@ Distance = WeaponOnHand.GetComponent<EquipmentScript>().EDistance;
 bool CanAttack;
 if(WeaponOnHand!=null)
 {
-if (WeaponOnHand.name.Contains("cloneIcon_WoodBow")|| WeaponOnHand.name.Contains("cloneIcon_WoodBow"))
+if (WeaponOnHand.name.Contains("cloneIcon_WoodBow")|| WeaponOnHand.name.Contains("cloneIcon_BoneBow"))
 {
 if (Icons[29].GetComponent<EquipmentScript>().OnPlayer && PlayerObjects.ContainsKey("Arrow"))
 {
@@ -865,9 +865,9 @@ Distance = WeaponOnHand.GetComponent<EquipmentScript>().EDistance;
 bool CanAttack;
 if (WeaponOnHand != null)
 {
-if (WeaponOnHand.name.Contains("cloneIcon_WoodBow")|| WeaponOnHand.name.Contains("cloneIcon_WoodBow"))
+if (WeaponOnHand.name.Contains("cloneIcon_WoodBow")|| WeaponOnHand.name.Contains("cloneIcon_BoneBow"))
 {
-if (Icons[31].GetComponent<EquipmentScript>().OnPlayer && PlayerObjects.ContainsKey("Arrow"))
+if (Icons[29].GetComponent<EquipmentScript>().OnPlayer && PlayerObjects.ContainsKey("Arrow"))
 {
 CanAttack = true;
 }
@@ -969,10 +969,10 @@ string YName = "Icon_"+Icon.GetComponent<EquipmentScript>().EName;
 if(EquipmentForSave.ContainsKey(YName))
 {
 EquipmentForSave[YName]-=1;
-}
 if(EquipmentForSave[YName]<=0)
 {
 EquipmentForSave.Remove(YName);
+}
 }
 Frame.transform.SetParent(ObjectPanel.transform);
 Destroy(Icon);
@@ -1026,11 +1026,11 @@ ShowQuiverArrow();
 }
 public void ShowQuiverArrow()
 {
-if(Icons[31].GetComponent<EquipmentScript>().OnPlayer&&PlayerObjects.ContainsKey("Arrow"))
+if(Icons[29].GetComponent<EquipmentScript>().OnPlayer&&PlayerObjects.ContainsKey("Arrow"))
 {
 ArrowQuiverCount.text = string.Empty + PlayerObjects["Arrow"];
 }
-else if (Icons[32].GetComponent<EquipmentScript>().OnPlayer && PlayerObjects.ContainsKey("Bolt"))
+else if (Icons[30].GetComponent<EquipmentScript>().OnPlayer && PlayerObjects.ContainsKey("Bolt"))
 {
 ArrowQuiverCount.text = string.Empty + PlayerObjects["Bolt"];
 }
@@ -1274,8 +1274,8 @@ public void CollectBush()
 		// Once a bush is empty the interaction closes and the bush is queued for regrowth.
 		if (InteractionObject.GetComponent<ObjectScript>().ObjResCount == 0)
 		{
-			StopInteractive();
 			KdNature.Add(InteractionObject);
+			StopInteractive();
 		}
 	}
 	public void CollectSand()
@@ -1415,7 +1415,6 @@ CloneStantiate.transform.SetParent(TC.transform.parent);
 CloneStantiate.transform.localScale = TC.transform.localScale;
 	TC.transform.position += new Vector3(0,-10000,0);
 TC.GetComponent<MeshRenderer>().enabled = false;
-StopInteractive();
 }
 Timer = 0;
 KdNature.Add(InteractionObject);
@@ -1676,8 +1675,8 @@ InteractionObject.GetComponent<Rigidbody>().isKinematic = true;
 // Recovery can bring them back later. The respawn check in Update adds the 10000 back to measure
 // from the original spot.
 InteractionObject.transform.position= InteractionObject.transform.position+new Vector3(0,-10000,0);
-StopInteractive();
 KdNature.Add(InteractionObject);
+StopInteractive();
 }
 }
 public void ViewBoutle(GameObject B)
@@ -1736,7 +1735,7 @@ if(Inventory.activeSelf)
 {
 ArmSc.PlayPlayerSound("buttonSnd");
 }
-if(CurrentObject!=null)
+if(CurrentObject!=null&&CurrentObject.name!="Icon_Arrow"&&CurrentObject.name!="Icon_Bolt")
 {
 if(FoodKeys.Any(s=>CurrentObject.name.Contains(s)))
 {
@@ -1862,7 +1861,7 @@ EquipmentOnPlayer.Add(CurrentObject);
 ArmSc.OnArm(CurrentObject.name);
 EndOfUseObject(false);
 }
-	else if (CurrentObject.name == "Icon_Arrow")
+	else if (CurrentObject != null && CurrentObject.name == "Icon_Arrow")
 	{
 		CurrentObject.GetComponent<EquipmentScript>().SetParametre("Arrow");
 		// Arrows and bolts exclude each other in the quiver: loading one unequips the other.
@@ -1877,7 +1876,7 @@ EndOfUseObject(false);
 		EndOfUseObject(false);
 		ShowQuiverArrow();
 	}
-	else if (CurrentObject.name == "Icon_Bolt")
+	else if (CurrentObject != null && CurrentObject.name == "Icon_Bolt")
 	{
 		CurrentObject.GetComponent<EquipmentScript>().SetParametre("Bolt");
 		for (int i = 0; i < Icons.Length; i++)
@@ -1937,10 +1936,10 @@ string YName = "Icon_"+CurrentObject.GetComponent<EquipmentScript>().EName;
 if(EquipmentForSave.ContainsKey(YName))
 {
 EquipmentForSave[YName]-=1;
-}
 if(EquipmentForSave[YName]<=0)
 {
 EquipmentForSave.Remove(YName);
+}
 }
 }
 CurrentObject.transform.SetParent(InventoryIcon.transform);

@@ -894,7 +894,7 @@ public class Tutorial : MonoBehaviour {
 		yield return new WaitForSeconds (2);
 		if (y == 25) {
 			TutorialBack.transform.position = Inventory.transform.position;
-			TutorialText.text = Localization.instance.getTextByKey("#TutorialStep20");
+			TutorialText.text = Localization.instance.getTextByKey("#TutorialStep25");
 			TutorialWindow.transform.position = Inventory.transform.position + new Vector3 (-Otstup, Otstup, 0);
 			CheckWindowPosition ();
 		}
@@ -902,7 +902,7 @@ public class Tutorial : MonoBehaviour {
 			TutorialBack.SetActive (true);
 			TutorialWindow.SetActive (true);
 			TutorialBack.transform.position = BuildButton.transform.position;
-			TutorialText.text = Localization.instance.getTextByKey("#TutorialStep33");
+			TutorialText.text = Localization.instance.getTextByKey("#TutorialStep34");
 			TutorialWindow.transform.position = BuildButton.transform.position + new Vector3 (-(Otstup+Otstup/2), 0, 0);
 			CheckWindowPosition ();
 		}
@@ -1214,6 +1214,7 @@ public class Tutorial : MonoBehaviour {
 			break;
 
 		case 41:
+			PlayerPrefs.SetInt ("Tutorial",1);
 			TutorialStart = false;
 			TutorialBack.SetActive (false);
 			TutorialWindow.SetActive (false);
