@@ -37,7 +37,7 @@ public static class Host
 			{
 				case "quit": PlayerPrefs.Save(); break;
 				case "wait": EngineHost.Wait(F(a[1])); break;
-				case "tap": EngineHost.Tap(a.Length > 1 ? Obj(a[1]) : null); break;
+				case "tap": EngineHost.Tap(a.Length > 1 ? Obj(a[1]) : null); Settle(); break;
 				case "aim":
 					GameObject t = a[1] == "none" ? null : Obj(a[1]);
 					EngineHost.SetAim(t, a.Length > 4 ? new Vector3(F(a[2]), F(a[3]), F(a[4])) : t ? t.transform.position : Vector3.zero);
@@ -51,7 +51,7 @@ public static class Host
 					foreach (var p in PlayerPrefs.All())
 						Console.WriteLine(p.Key + " = " + Str(p.Value));
 					break;
-				case "scene": SceneManager.LoadScene(a[1]); EngineHost.Frame(); break;
+				case "scene": SceneManager.LoadScene(a[1]); Settle(); break;
 				default: Call(a); break;
 			}
 		}
@@ -66,6 +66,13 @@ public static class Host
 	static void Call(string[] a)
 	{
 		GameObject go = Obj(a[0]);
+		// A press on a button: its click listeners, the scene's and those the game added.
+		if (a.Length == 2 && a[1] == "onClick" && go.GetComponent<Button>())
+		{
+			go.GetComponent<Button>().onClick.Invoke();
+			Settle();
+			return;
+		}
 		if (a.Length > 1)
 			foreach (Component c in go.GetComponents<Component>())
 				for (Type t = c.GetType(); t != null; t = t.BaseType)
@@ -73,7 +80,7 @@ public static class Host
 						if (m.Name == a[1] && m.GetParameters().Length == a.Length - 2)
 						{
 							EngineHost.Call(c, a[1], a[2..]);
-							EngineHost.Frame();
+							Settle();
 							return;
 						}
 		Console.WriteLine("No method " + (a.Length > 1 ? a[1] : "") + " on " + a[0]);
@@ -83,7 +90,7 @@ public static class Host
 	// property) of its first component that has it, a list or dictionary item by item.
 	static void Show(string[] a)
 	{
-		GameObject go = EngineHost.Find(a[1]) ?? throw new Exception("No object " + a[1]);
+		GameObject go = EngineHost.FindActive(a[1]) ?? EngineHost.Find(a[1]) ?? throw new Exception("No object " + a[1]);
 		if (a.Length < 3)
 		{
 			Console.WriteLine(go.name + (go.activeInHierarchy ? " active" : " inactive"));
@@ -137,6 +144,17 @@ public static class Host
 			return s;
 		}
 		return v == null ? "null" : Convert.ToString(v, Inv);
+	}
+
+	// One frame so that Update reacts, and more while a scene was loaded, until the last one has
+	// started.
+	static void Settle()
+	{
+		for (int n = -1; n != EngineHost.sceneLoads; )
+		{
+			n = EngineHost.sceneLoads;
+			EngineHost.Frame();
+		}
 	}
 
 	static GameObject Obj(string name)

@@ -20,6 +20,7 @@ namespace UnityEngine
 		public static bool operator ==(Object a, Object b) { return (object)a == b || (b is null ? a.destroyed : a is null && b.destroyed); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return o != null; }
+		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return o is Object x ? this == x : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 
@@ -300,6 +301,7 @@ namespace UnityEngine
 	{
 		public const float FrameTime = 0.02f;
 		public static int frameCount;
+		public static int sceneLoads;                    // how many scenes have been loaded
 		public static bool Building;
 
 		internal static List<GameObject> objects = new List<GameObject>();
@@ -436,6 +438,7 @@ namespace UnityEngine
 				if (load == null) break;
 				string n = load;
 				load = null;
+				sceneLoads++;
 				depth++;
 				foreach (GameObject g in objects.ToArray())
 					if (g.transform.p is null && !g.keep) Kill(g);
