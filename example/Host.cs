@@ -66,10 +66,13 @@ public static class Host
 	static void Call(string[] a)
 	{
 		GameObject go = Obj(a[0]);
-		// A press on a button: its click listeners, the scene's and those the game added.
-		if (a.Length == 2 && a[1] == "onClick" && go.GetComponent<Button>())
+		// A press on a button: its click listeners, the scene's and those the game added; a button that
+		// is not interactable does nothing.
+		Button b = go.GetComponent<Button>();
+		if (a.Length == 2 && a[1] == "onClick" && b)
 		{
-			go.GetComponent<Button>().onClick.Invoke();
+			if (b.interactable && b.enabled)
+				b.onClick.Invoke();
 			Settle();
 			return;
 		}

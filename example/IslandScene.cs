@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 
@@ -108,7 +109,7 @@ public static class IslandScene
 		I.Wood = O("WoodTab", I.BuildPanel);
 		I.Stone = O("StoneTab", I.BuildPanel);
 		string[] parts = Rows("Build").Concat(Rows("Others")).Select(r => r.k[1]).ToArray();
-		I.BuildingButtons = parts.Select(n => O(n, n.Contains("Stone") ? I.Stone : Rows("Others").Any(r => r.k[1] == n) ? I.Other : I.Wood, typeof(Button))).ToArray();
+		I.BuildingButtons = parts.Select(n => Click(O(n, n.Contains("Stone") ? I.Stone : Rows("Others").Any(r => r.k[1] == n) ? I.Other : I.Wood, typeof(Button)), () => B.SetBuildType(n))).ToArray();
 		I.BuildingButtonsCount = I.BuildingButtons.Select(b => C<Text>("Count", b)).ToArray();
 
 		GameObject inv = P.Inventory = O("Inventory", ui);
@@ -131,6 +132,9 @@ public static class IslandScene
 			IconOnGameScript s = C<IconOnGameScript>("GameSlot", P.InventoryInGame, typeof(Button));
 			s.P = P;
 			s.SlotIndex = i;
+			// An empty slot is chosen and the chooser opens; the last one keeps the bottle.
+			if (i < 4)
+				Click(Click(s.gameObject, s.ImOn), P.OpenChooseEquipment);
 		}
 		P.SlotForWater = P.InventoryInGame.transform.GetChild(4).gameObject;
 		P.ChooseEquipment = O("ChooseEquipment", hud);
@@ -185,9 +189,20 @@ public static class IslandScene
 		Fill(T, T.TutorialWindow, "TutorialSkip TutorialText");
 		C<RectTransform>("TutorialWindow", T.TutorialWindow).sizeDelta = new Vector2(300, 150);
 		Fill(T, hud, "StickBase");
+		// The buttons' own listeners in the scene; Initialize adds the tutorial's after them. The
+		// jump button has none of its own.
 		Fill(T, hud, "Run Jump", typeof(Button));
-		Fill(T, I.MBuildInteraction, "Rot Back Delete", typeof(Button));
+		Fill(T, I.MBuildInteraction, "Rot Delete", typeof(Button));
 		Fill(T, inv, "Use", typeof(Button));
+		Click(T.Run.gameObject, I.ChangePlayerSpeed);
+		Click(T.Rot.gameObject, B.RotateMoveObject);
+		Click(T.Delete.gameObject, () => B.SetBuildType("delete"));
+		Click(T.Use.gameObject, P.UseObject);
+		T.Back = Click(O("BuildBack", I.MBuildInteraction, typeof(Button)), B.RemoveMoveObject).transform;
+		Click(I.Rope, I.MenuRope);
+		Click(I.InventoreBtn, P.OpenInventoryBtn);
+		Click(I.BuildBtn, I.OpenBildingInterface);
+		Click(I.MBuildAccept, B.AcceptMoveObject);
 		T.Energy = I.RunIndicator.transform;
 		T.HP = I.progressHP.transform;
 		T.Food = I.progressFood.transform;
@@ -206,10 +221,10 @@ public static class IslandScene
 		T.Stone = Named(recipes, "Rock");
 		T.Axe = Named(recipes, "StoneAxe");
 		T.CraftButton = CC.CraftButton.transform;
-		T.InstrumentButton = O("InstrButton", CC.CraftWindow, typeof(Button)).transform;
+		T.InstrumentButton = Click(O("InstrButton", CC.CraftWindow, typeof(Button)), () => CC.OpenCraftTab("Instr")).transform;
 		T.Foundation = Named(I.BuildingButtons, "Foundation");
-		// The Collect button's listener in the scene.
-		P.CollectBtn.GetComponent<Button>().onClick.AddListener(() => T.ChangeNext(21));
+		// The Collect button gathers on its press and release; its click reports step 21.
+		Click(P.CollectBtn, () => T.ChangeNext(21));
 
 		Fill(FC, ui, "SkipTime StandUp StandUpC ChestWindow");
 		Fill(FC, FC.SkipTime, "SkipSlider SkipHour SkipText SleepText");
@@ -387,6 +402,7 @@ public static class IslandScene
 	{
 		GameObject g = O("Icon_" + k, P.InventoryIcon, typeof(Image), typeof(Button), typeof(IconScript));
 		g.GetComponent<IconScript>().P = P;
+		Click(g, g.GetComponent<IconScript>().ImOn);
 		foreach (string n in new[] { "Text", "Info", "Info2" })
 			O(n, g, typeof(Text));
 		if (k == "Boutle")
@@ -408,6 +424,13 @@ public static class IslandScene
 			O("Durability", g, typeof(Image)).SetActive(e.EDurability > 0);
 		}
 		return g;
+	}
+
+	// A listener of the button's in the scene (called before those the game adds).
+	static GameObject Click(GameObject b, UnityAction a)
+	{
+		b.GetComponent<Button>().onClick.AddListener(a);
+		return b;
 	}
 
 	static GameObject Circle(string name)
@@ -438,6 +461,7 @@ public static class IslandScene
 		c.ResultText = r;
 		c.CraftResScroll = Slots("CraftResScroll", w, 20);
 		Fill(c, w, "CraftButton SkipButton PlusBtn MinusBtn", typeof(Button));
+		Click(c.CraftButton, (UnityAction)(() => c.StartCraft()));
 		O("Text", (GameObject)c.CraftButton, typeof(Text));
 		Fill(c, w, "Foreground Decor", typeof(Image));
 		Fill(c, w, "CraftTime CraftName");
@@ -450,6 +474,7 @@ public static class IslandScene
 		foreach (var r in Rows(kind))
 		{
 			CraftScript c = C<CraftScript>(r.k[1], O("Slot", parent), typeof(Image), typeof(Button));
+			Click(c.gameObject, c.CraftOn);
 			c.NumberOfItem = int.Parse(r.v[0]);
 			c.NameOfIngredient = r.v.Where((x, i) => i % 2 == 1).ToArray();
 			c.NumberOfIngredient = r.v.Where((x, i) => i > 0 && i % 2 == 0).Select(int.Parse).ToArray();

@@ -624,6 +624,8 @@ namespace UnityEngine
 			GameObject g = Copy((o as Component)?.gameObject ?? o as GameObject, map);
 			foreach (KeyValuePair<Object, Object> p in map)
 				if (p.Key is Component) Fields(p.Key, p.Value, typeof(Component), map);
+			foreach (KeyValuePair<Object, Object> p in map)
+				if (p.Key is UnityEngine.UI.Button k) ((UnityEngine.UI.Button)p.Value).onClick.Copy(k.onClick, x => map.TryGetValue(x, out Object c) ? c : x);
 			g.name += "(Clone)";
 			g.transform.position = at is null ? pos : at.position;
 			g.transform.rotation = at is null ? rot : at.rotation;

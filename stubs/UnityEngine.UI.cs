@@ -16,6 +16,8 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction a) { (EngineHost.Building ? scene : calls).Add(a); }
 		public void RemoveAllListeners() { calls.Clear(); }
 		public void Invoke() { foreach (UnityAction a in scene.ToArray()) a(); foreach (UnityAction a in calls.ToArray()) a(); }
+		// A copy keeps the editor's listeners, pointed at the copies of the objects they call.
+		internal void Copy(UnityEvent from, System.Func<Object, Object> map) { foreach (UnityAction a in from.scene) scene.Add(a.Target is Object o ? (UnityAction)System.Delegate.CreateDelegate(typeof(UnityAction), map(o), a.Method) : a); }
 	}
 
 	public class UnityEvent<T0>
@@ -64,7 +66,7 @@ namespace UnityEngine.UI
 		public bool interactable = true;
 	}
 
-	// A copy made by Instantiate starts with no listeners of its own.
+	// A copy made by Instantiate keeps the editor's listeners, not those added at run time.
 	public class Button : Selectable
 	{
 		UnityEvent m_OnClick;
