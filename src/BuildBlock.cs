@@ -50,6 +50,22 @@ public class BuildBlock : MonoBehaviour
 		Place();
 	}
 
+	// A loaded insert or torch goes back into the part it was fixed to, found by the record that
+	// LoadBuildings restores after LoadObject.
+	void Start()
+	{
+		if (tag != "House" || !clickObjectStruct.isinit || (buildType != 2 && name != "HouseTorch"))
+			return;
+		foreach (BuildBlock b in transform.parent.GetComponentsInChildren<BuildBlock>())
+		{
+			if (b != this && b.name == clickObjectStruct.name && Vector3.Distance(b.GetRealPosition(), clickObjectStruct.positionReal) < 0.1f)
+			{
+				transform.SetParent(b.transform);
+				return;
+			}
+		}
+	}
+
 	public void DestroyObject()
 	{
 		if (canBuild)
