@@ -35,7 +35,8 @@ public static class Host
 		{
 			switch (a[0])
 			{
-				case "quit": PlayerPrefs.Save(); break;
+				// Leaving the game: it loses focus and is paused, as on a phone, then the prefs are saved.
+				case "quit": EngineHost.SendApplicationFocus(false); EngineHost.SendApplicationPause(true); PlayerPrefs.Save(); break;
 				case "wait": EngineHost.Wait(F(a[1])); break;
 				case "tap": EngineHost.Tap(a.Length > 1 ? Obj(a[1]) : null); Settle(); break;
 				case "aim":

@@ -111,10 +111,11 @@ public class MenuJobTests
 	}
 
 	[Fact]
-	public void ContinueLoadsTheLastSavedIsland()
+	// Leaving the game pauses it, which saves the island to its slot; Continue brings it back.
+	public void ContinueLoadsTheIslandSavedOnLeaving()
 	{
 		Assert.DoesNotContain("Scene Lanch", Play.Run("Menu", "Menu ContinueUp"));
-		Play.More([.. NewGame(2), .. Get("Wood"), "Canvas SaveGame", "quit"]);
+		Play.More([.. NewGame(2), .. Get("Wood"), "quit"]);
 		string o = Play.Restart("Menu", "Menu ContinueUp");
 		Assert.Contains("Scene LanchScreenInGame\nScene Island\n", o);
 		Assert.Equal(1, P.PlayerObjects["Wood"]);
