@@ -24,6 +24,8 @@ public static class Host
 		SceneManager.Register("Island", IslandScene.Build);
 		SceneManager.LoadScene(scene);
 		EngineHost.Frame();
+		// The game has the focus once it has started, as on a phone.
+		EngineHost.SendApplicationFocus(true);
 	}
 
 	public static void Execute(string line)
