@@ -1,4 +1,6 @@
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static WorldPlay;
 
@@ -67,5 +69,28 @@ public class WorldRuleTests
 		Play.Restart("Island", "wait 0.1");
 		Assert.Equal(1, PlayerPrefs.GetInt("Tutorial"));
 		Assert.Null(GameObject.Find("TutorialWindow"));
+	}
+
+	// With the rope menu open, the inventory and building hints wait for it to close, then show
+	// their own step's text.
+	[Theory]
+	[InlineData(25)]
+	[InlineData(34)]
+	public void HintsAfterTheRopeMenu(int step)
+	{
+		Island("", "wait 3");
+		if (!P.PlayerInter.RopeUp)
+			Play.More("Canvas MenuRope", "wait 3");
+		Play.More("Tutorial ShowTutorialStep " + step, "wait 2.1");
+		Assert.Equal(Localization.GetText("#TutorialStep" + step), P.Tut.TutorialText.text);
+	}
+
+	// The meat pie's second info line is its own; Use with nothing chosen does nothing.
+	[Fact]
+	public void MeatPieInfoAndUseWithNothing()
+	{
+		Assert.DoesNotContain("Exception", Island("", "FPSController UseObject"));
+		Text info2 = P.Icons.First(i => i.name == "Icon_MeatPie").transform.FindChild("Info2").GetComponent<Text>();
+		Assert.Equal(Localization.GetText("#GameIconMeatPieInfo2"), info2.text);
 	}
 }
