@@ -23,7 +23,15 @@ static class Play
 	// The same player starting the program again: the prefs saved by `quit` are read back.
 	public static string Restart(string scene, params string[] commands)
 	{
-		return Go(() => Host.Start(scene, Prefs), commands);
+		return Go(() =>
+		{
+			// A new start: what the last game left aimed, held or paused is gone.
+			Time.timeScale = 1;
+			EngineHost.SetAim(null, Vector3.zero);
+			EngineHost.SetAxis("Horizontal", 0);
+			EngineHost.SetAxis("Vertical", 0);
+			Host.Start(scene, Prefs);
+		}, commands);
 	}
 
 	// Goes on from where the last run left the game.
@@ -39,9 +47,6 @@ static class Play
 		Console.SetOut(w);
 		try
 		{
-			EngineHost.SetAim(null, Vector3.zero);
-			EngineHost.SetAxis("Horizontal", 0);
-			EngineHost.SetAxis("Vertical", 0);
 			start();
 			foreach (string c in commands)
 				Host.Execute(c);
