@@ -365,7 +365,6 @@ namespace UnityEngine
 
 		public static GameObject Find(string name) { return objects.Find(g => !g.destroyed && g.name == name); }
 		public static GameObject FindActive(string name) { return objects.Find(g => !g.destroyed && g.name == name && g.activeInHierarchy); }
-		public static List<GameObject> AllObjects() { return objects.Where(g => !g.destroyed).ToList(); }
 
 		public static void SetAim(GameObject target, Vector3 point) { aim = target; aimAt = point; }
 		public static void Tap(GameObject target)
