@@ -161,9 +161,6 @@ public class InGameShop : MonoBehaviour
     }
     public void GetFreeGold()
     {
-        // The ad is requested once here and again in the condition below, so each press can ask
-        // for two videos; only the second result decides the reward.
-        MyAppodeal.showRewardedVideo();
         if (MyAppodeal.showRewardedVideo() && !cd)
         {
             // cd blocks another reward for 5 seconds, counted down in Update.

@@ -725,8 +725,7 @@ FurContr.AnimateFurniture(something);
 }
 else
 {
-// Vector2.Distance uses only the x and y components of the two positions.
-if (Vector2.Distance(transform.position, something.transform.position) <= 30)
+if (Vector3.Distance(transform.position, something.transform.position) <= 30)
 {
 for (int i = 0; i < ObjectsTag.Length; i++)
 {

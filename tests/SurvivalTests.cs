@@ -32,6 +32,9 @@ static class SurvivalPlay
 	// Drowns: the breath runs out under the sea, then the health.
 	public const string Die = "enter Sea|wait 170";
 
+	// Walks 30 on from the start, within reach of the big stone, the trunk and the carcass.
+	public const string WalkUp = "move 0 1|wait 1.5|move 0 0|wait 0.1";
+
 	public static int Has(string k) => P.PlayerObjects.TryGetValue(k, out int n) ? n : 0;
 
 	public static bool On(string name) => GameObject.Find(name) != null;
@@ -117,7 +120,7 @@ public class SurvivalTests
 	[Fact]
 	public void SmashStone()
 	{
-		Island("Stick 1 Rock 2", Tool("StoneKirk") + "|tap BigStone|Smash DownCircle|wait 1.2");
+		Island("Stick 1 Rock 2", Tool("StoneKirk") + "|" + WalkUp + "|tap BigStone|Smash DownCircle|wait 1.2");
 		Assert.False(GameObject.Find("BigStone").GetComponent<MeshRenderer>().enabled);
 		More("tap cloneStone|Collect DownCircle|tap cloneStone|Collect DownCircle");
 		Assert.Equal(2, Has("Stone"));
@@ -138,7 +141,7 @@ public class SurvivalTests
 	[Fact]
 	public void Corpse()
 	{
-		Island("Stick 1 Rock 1", Tool("StoneKnife") + "|tap Buffalo|Collect DownCircle");
+		Island("Stick 1 Rock 1", Tool("StoneKnife") + "|" + WalkUp + "|tap Buffalo|Collect DownCircle");
 		Assert.Equal((4, 4, 4), (Has("Meat"), Has("Bone"), Has("Wool")));
 		More("TearOff DownCircle|wait 2.2");
 		Assert.Equal(3, Has("Skin"));

@@ -183,7 +183,8 @@ public class WorldTests
 	}
 
 	// A bow shoots only with arrows loaded in the quiver (the bone bow's case is in
-	// SurvivalRuleTests); each shot wounds and uses one.
+	// SurvivalRuleTests); each shot wounds and uses one. The carcass, in the bow's range, is out of
+	// reach for gathering (30).
 	[Fact]
 	public void Bow()
 	{
@@ -192,6 +193,8 @@ public class WorldTests
 		Assert.Equal(200, m.AnimalHP);
 		Play.More("FPSController OpenInventoryBtn", "Icon_Arrow onClick", "Use onClick", "FPSController CloseInventoryBtn");
 		Assert.Equal("5", P.ArrowQuiverCount.text);
+		Play.More("tap Buffalo");
+		Assert.Null(P.InteractionObject);
 		Play.More("tap Monkey", "Arms AfterAttack");
 		Assert.True(m.AnimalHP < 200);
 		Assert.Equal("4", P.ArrowQuiverCount.text);
@@ -236,6 +239,7 @@ public class WorldTests
 		Assert.Equal("5", PanelShop.CurrentMoney.text);
 		Assert.All(PanelShop.prices, t => Assert.StartsWith("$", t.text));
 		Assert.Equal(5, PlayerPrefs.GetInt("Gold"));
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "showRewardedVideo"));
 	}
 
 	// Issue 4: a purchase the store approves adds its gold, and the shop shows it.
