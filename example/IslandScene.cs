@@ -189,12 +189,12 @@ public static class IslandScene
 		Fill(T, T.TutorialWindow, "TutorialSkip TutorialText");
 		C<RectTransform>("TutorialWindow", T.TutorialWindow).sizeDelta = new Vector2(300, 150);
 		Fill(T, hud, "StickBase");
-		// The buttons' own listeners in the scene; Initialize adds the tutorial's after them. The
-		// jump button has none of its own.
+		// The buttons' own listeners in the scene; Initialize adds the tutorial's after them.
 		Fill(T, hud, "Run Jump", typeof(Button));
 		Fill(T, I.MBuildInteraction, "Rot Delete", typeof(Button));
 		Fill(T, inv, "Use", typeof(Button));
 		Click(T.Run.gameObject, I.ChangePlayerSpeed);
+		Click(T.Jump.gameObject, arms.FPS.Jump);
 		Click(T.Rot.gameObject, B.RotateMoveObject);
 		Click(T.Delete.gameObject, () => B.SetBuildType("delete"));
 		Click(T.Use.gameObject, P.UseObject);

@@ -6,6 +6,7 @@ public class FirstPersonController : MonoBehaviour {
 	public float m_WalkSpeed = 20f;
 	public float m_RunSpeed = 40f;
 	public float m_Gravity = 20f;
+	public float m_JumpSpeed = 10f;
 	public bool InMotion;
 	public bool InRotation;
 	public bool DontRotate;
@@ -15,6 +16,7 @@ public class FirstPersonController : MonoBehaviour {
 	Transform m_Camera;
 	Transform water;
 	float fall;
+	bool jumping;
 	float pitch;
 
 	void Start () {
@@ -28,16 +30,32 @@ public class FirstPersonController : MonoBehaviour {
 		toucheInputDelta.Init();
 	}
 
+	// The Jump button: from the ground the player takes off, and the gravity brings him down again.
+	public void Jump () {
+		if (m_CharacterController.isGrounded && !jumping) {
+			jumping = true;
+			fall = m_JumpSpeed;
+			P.ArmSc.PlayPlayerSound("Jump");
+		}
+	}
+
 	void Update () {
+		// A run that has ended (the player stopped) goes back to the walk and the energy's refill.
+		if (!P.InRun && !m_IsWalking)
+			P.PlayerInter.ChangePlayerSpeedAgain();
 		float h = Input.GetAxis("Horizontal"), v = Input.GetAxis("Vertical");
 		InMotion = h != 0 || v != 0;
 		// Grounded, the fall restarts each frame, so the move still presses down on the ground.
-		if (m_CharacterController.isGrounded)
+		if (m_CharacterController.isGrounded && !jumping)
 			fall = 0;
 		fall -= m_Gravity * Time.deltaTime;
 		Vector3 move = (transform.forward * v + transform.right * h) * (m_IsWalking ? m_WalkSpeed : m_RunSpeed);
 		move.y = fall;
 		m_CharacterController.Move(move * Time.deltaTime);
+		if (jumping && m_CharacterController.isGrounded) {
+			jumping = false;
+			P.ArmSc.PlayPlayerSound("Grounded");
+		}
 
 		Vector2 d = DontRotate ? Vector2.zero : toucheInputDelta.GetTouchDelta();
 		InRotation = d.x != 0 || d.y != 0;

@@ -133,13 +133,21 @@ public class SurvivalRuleTests
 		Assert.Equal(P.CraftContr.CraftResScroll.transform, GameObject.Find("Icon_Glass").transform.parent.parent);
 	}
 
-	// Issue 5: walking (no gathering on the move), turning unless a window is open, the sea's breath bar, a bush nearby.
+	// Issue 5: walking (no gathering on the move), a jump that comes down again, turning unless a
+	// window is open, the sea's breath bar, a bush nearby, a run that ends when the player stops.
 	[Fact]
 	public void MoveLookWaterNear()
 	{
 		Island("", "move 0 1|wait 0.1|tap Wood|wait 0.9|move 0 0");
 		Assert.InRange(P.transform.position.z, 1185, 1187);
 		Assert.False(On("Interaction"));
+		AudioSource s = P.ArmSc.SoundSource;
+		More("Jump onClick|wait 0.1");
+		Assert.True(P.transform.position.y > -67f);
+		Assert.Same(P.ArmSc.Jump, s.oneShot);
+		More("wait 2");
+		Assert.Equal(-67.4f, P.transform.position.y);
+		Assert.Same(P.ArmSc.Ground, s.oneShot);
 		More("look 10 0");
 		float y = P.transform.eulerAngles.y;
 		Assert.NotEqual(0, y);
@@ -151,5 +159,8 @@ public class SurvivalRuleTests
 		Assert.False(On("Breath"));
 		More("enter Bush|wait 0.1");
 		Assert.True(On("Collect"));
+		More("move 0 1|wait 0.1|Run onClick|wait 1|move 0 0|wait 3");
+		Assert.True(P.FPS.m_IsWalking);
+		Assert.Equal(1, P.PlayerInter.RunIndicator.fillAmount);
 	}
 }
