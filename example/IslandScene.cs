@@ -30,6 +30,9 @@ public static class IslandScene
 		Scenes.Metrica();
 		O("GAv4", null, typeof(GoogleAnalyticsV4));
 		O("Appodeal", null, typeof(MyAppodealPrefab));
+		// The gift window is its own banner: made first, so that its Start (which hides the close
+		// button until a banner shows) runs before PlayerInterface.Initialize hides the window.
+		BannerLoader gift = C<BannerLoader>("GiftWindow");
 
 		// The player. Start runs in the order the components are made: ArmsScript (the animator and
 		// the sound) before PlayerController (which loads the slot) before TimeGame (which shows the
@@ -65,9 +68,11 @@ public static class IslandScene
 		Fill(I, hud, "progressHP progressFood progressWater RunIndicator RunIndicatorDecor");
 		Fill(I, breath, "progressBreath");
 		Fill(I, hud, "InventoreBtn CraftBtn BuildBtn Rope MCloseBuildingButton MBuildAccept", typeof(Button));
+		Click(I.MCloseBuildingButton, I.CloseBuildingInterface);
 		Fill(I, hud, "MBuildInteraction GiftButton");
 		I.MBuildingButton = I.BuildBtn;
-		Fill(I, ui, "Back PauseWindow SaveWindow InfoSave SettingsWindow GiftWindow BuildPanel");
+		Fill(I, ui, "Back PauseWindow SaveWindow InfoSave SettingsWindow BuildPanel");
+		(I.GiftWindow = gift.gameObject).transform.SetParent(ui.transform);
 		O("Text", I.InfoSave, typeof(Text));
 		Fill(I, I.PauseWindow, "TRev TMore TPrem TOnline");
 		Fill(I, I.SaveWindow, "TLoad TSave");
@@ -80,20 +85,21 @@ public static class IslandScene
 		Fill(I, I.PauseWindow, "GiftGoldBtn2", typeof(Image), typeof(Animator), typeof(Button));
 		foreach (GameObject b in new[] { I.GiftGoldBtn, I.GiftGoldBtn2 })
 		{
-			b.GetComponent<Image>().fillAmount = 0;
+			Click(b, I.GetGiftGold).GetComponent<Image>().fillAmount = 0;
 			O("Coin", b, typeof(Image));
 		}
 		Fill(I, I.GiftWindow, "TGift");
-		I.BL = C<BannerLoader>("GiftBanner", I.GiftWindow);
+		I.BL = gift;
 		I.BL.nextScene = "";
 		I.BL.ShowBanner = true;
-		O("ButtonClose", I.BL.gameObject, typeof(Button));
+		Click(O("ButtonClose", I.BL.gameObject, typeof(Button)), I.BL.CloseBanner);
 		O("ImageBanner", I.BL.gameObject, typeof(Image));
 		O("ImageBack", I.BL.gameObject, typeof(Image));
 		SaveIcon[] slot = new SaveIcon[3];
 		for (int i = 0; i < 3; i++)
 		{
 			(slot[i] = C<SaveIcon>("Save" + (i + 1), I.SaveWindow, typeof(Button))).SL = S;
+			Click(slot[i].gameObject, slot[i].SavedOn);
 			Fill(S, slot[i].gameObject, "S" + (i + 1));
 			Fill(I, slot[i].gameObject, "SaveFrame" + (i + 1));
 			slot[i].SaveFrameThis = slot[i].transform.GetChild(1).gameObject;
@@ -153,6 +159,7 @@ public static class IslandScene
 		Fill(P, ui, "DieWindow");
 		Fill(P, P.DieWindow, "TDie");
 		Fill(P, P.DieWindow, "ResBtn", typeof(Button));
+		Click(P.ResBtn, P.Ressuraction);
 		(P.Blood = C<BloodScript>("Blood", ui, typeof(Image))).imgAttack = P.Blood.GetComponent<Image>();
 		P.Blood.imgAttack.enabled = false;
 		P.Blood.imgAttack.color = new Color(1, 0, 0, 0);
@@ -162,6 +169,7 @@ public static class IslandScene
 		CraftController CC = P.CraftContr = C<CraftController>("CraftController");
 		CraftFoodController CF = P.CraftFoodContr = C<CraftFoodController>("CraftFoodController");
 		CC.CraftPanel = Bench(CC, "CraftWindow", ui);
+		Click(I.CraftBtn, CC.OpenCraftFromGame);
 		Bench(CF, "CraftFoodWindow", ui);
 		Fill(CC, CC.CraftWindow, "CantCraft", typeof(Text));
 		Fill(CC, CC.CraftWindow, "CraftRes CraftInstr CraftBuildings CraftClothes CraftOthers");
@@ -229,6 +237,8 @@ public static class IslandScene
 		Fill(FC, ui, "SkipTime StandUp StandUpC ChestWindow");
 		Fill(FC, FC.SkipTime, "SkipSlider SkipHour SkipText SleepText");
 		Fill(FC, FC.SkipTime, "SkipButton SkipSleepButton", typeof(Button));
+		Click(FC.SkipButton, FC.StartSkipTime);
+		Click(FC.SkipSleepButton, FC.SkipSleepFunc);
 		Fill(FC, FC.StandUp, "StandText");
 		Fill(FC, FC.StandUpC, "Stand2Text");
 		FC.ChestInventory = Slots("ChestInventory", FC.ChestWindow, 60);
@@ -462,6 +472,9 @@ public static class IslandScene
 		c.CraftResScroll = Slots("CraftResScroll", w, 20);
 		Fill(c, w, "CraftButton SkipButton PlusBtn MinusBtn", typeof(Button));
 		Click(c.CraftButton, (UnityAction)(() => c.StartCraft()));
+		Click(c.SkipButton, (UnityAction)(() => c.SkipCraft()));
+		Click(c.PlusBtn, (UnityAction)(() => c.PlusCraft(true)));
+		Click(c.MinusBtn, (UnityAction)(() => c.PlusCraft(false)));
 		O("Text", (GameObject)c.CraftButton, typeof(Text));
 		Fill(c, w, "Foreground Decor", typeof(Image));
 		Fill(c, w, "CraftTime CraftName");

@@ -63,7 +63,9 @@ public static class Scenes
 		m.SoundButton = Add<Image>("SoundButton", ui).gameObject;
 		m.MusicButton = Add<Image>("MusicButton", ui).gameObject;
 		m.New = Add<Text>("New", ui);
-		m.ContinueBtn = Add<Button>("ContinueBtn", ui).gameObject;
+		Button c = Add<Button>("ContinueBtn", ui);
+		c.onClick.AddListener(m.ContinueUp);
+		m.ContinueBtn = c.gameObject;
 		m.Con = Add<Text>("Con", m.ContinueBtn);
 		for (int i = 0; i < 3; i++)
 			m.Con.gameObject.AddComponent<Outline>();
@@ -94,7 +96,7 @@ public static class Scenes
 		b.ShowBanner = true;
 		Add<Image>("ImageBanner", b.gameObject);
 		Add<Image>("ImageBack", b.gameObject);
-		Add<Button>("ButtonClose", b.gameObject);
+		Add<Button>("ButtonClose", b.gameObject).onClick.AddListener(b.CloseBanner);
 	}
 
 	// Three pages of 3, 6 and 5 slides, each caption under its slide (TPage2Slide3_1 under

@@ -258,14 +258,21 @@ namespace UnityEngine
 		public Transform transform { get { return collider?.transform; } }
 	}
 
-	// Every ray hits what the host aims at (or taps), whatever its direction and length.
+	// Every ray hits what the host aims at (or taps), whatever its direction, if that point lies
+	// within its length.
 	public static class Physics
 	{
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = EngineHost.Hit(); return hitInfo.collider != null; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = Hit(ray, maxDistance); return hitInfo.collider != null; }
 		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance)
 		{
-			RaycastHit h = EngineHost.Hit();
+			RaycastHit h = Hit(ray, maxDistance);
 			return h.collider != null ? new[] { h } : new RaycastHit[0];
+		}
+
+		static RaycastHit Hit(Ray ray, float maxDistance)
+		{
+			RaycastHit h = EngineHost.Hit();
+			return Vector3.Distance(ray.origin, h.point) <= maxDistance ? h : default(RaycastHit);
 		}
 	}
 

@@ -114,9 +114,9 @@ public class MenuJobTests
 	// Leaving the game pauses it, which saves the island to its slot; Continue brings it back.
 	public void ContinueLoadsTheIslandSavedOnLeaving()
 	{
-		Assert.DoesNotContain("Scene Lanch", Play.Run("Menu", "Menu ContinueUp"));
+		Assert.DoesNotContain("Scene Lanch", Play.Run("Menu", "ContinueBtn onClick"));
 		Play.More([.. NewGame(2), .. Get("Wood"), "quit"]);
-		string o = Play.Restart("Menu", "Menu ContinueUp");
+		string o = Play.Restart("Menu", "ContinueBtn onClick");
 		Assert.Contains("Scene LanchScreenInGame\nScene Island\n", o);
 		Assert.Equal(1, P.PlayerObjects["Wood"]);
 		Assert.Equal("Save2", P.SaveInUser.CurrentSave);
@@ -157,7 +157,7 @@ public class MenuJobTests
 	[Fact]
 	public void MenuBannerShowsOpensItsAppAndCloses()
 	{
-		string o = Play.Run("Menu", "wait 1", "show Banner isShow", "show ButtonClose", "show ImageBack", "Banner ClickBanner", "Banner CloseBanner", "show Banner");
+		string o = Play.Run("Menu", "wait 1", "show Banner isShow", "show ButtonClose", "show ImageBack", "Banner ClickBanner", "ButtonClose onClick", "show Banner");
 		Assert.Contains("isShow = True\nButtonClose active\nImageBack active\n", o);
 		Assert.Matches(@"OpenURL market://details\?id=com\.example\.(farm|racing)\n", o);
 		Assert.EndsWith("Banner inactive\n", o);

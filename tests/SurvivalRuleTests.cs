@@ -22,13 +22,13 @@ public class SurvivalRuleTests
 	[Fact]
 	public void CraftCountAndTimer()
 	{
-		Island("Wood 3", "CraftController OpenCraftFromGame|Stick onClick|CraftController PlusCraft False");
+		Island("Wood 3", "CraftController OpenCraftFromGame|Stick onClick|MinusBtn onClick");
 		CraftController c = P.CraftContr;
 		Assert.Equal("x2", c.ResultText.text);
-		More("CraftController PlusCraft True|CraftController PlusCraft True|CraftController PlusCraft True");
+		More("PlusBtn onClick|PlusBtn onClick|PlusBtn onClick");
 		Assert.Equal("x8", c.ResultText.text);
 		Assert.False(CanCraft);
-		More("CraftController PlusCraft False");
+		More("MinusBtn onClick");
 		Assert.Equal(("x6", "x3", "15 sec."), (c.ResultText.text, c.CraftSlotText[0].text, c.CraftTime.text));
 		Assert.True(CanCraft);
 		More("CraftButton onClick|wait 6.2");
@@ -111,7 +111,7 @@ public class SurvivalRuleTests
 		More(Make("Instr", "Arrow") + "|" + Use("Icon_Arrow"));
 		Assert.True(P.Icons[29].GetComponent<EquipmentScript>().OnPlayer);
 		Assert.Equal("5", P.ArrowQuiverCount.text);
-		Assert.Contains("Monkey (", More("tap Monkey"));
+		Assert.Contains("Monkey (", More(WalkUp + "|tap Monkey"));
 		Assert.True(P.ArmSc.InAttack);
 	}
 

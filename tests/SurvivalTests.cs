@@ -32,7 +32,8 @@ static class SurvivalPlay
 	// Drowns: the breath runs out under the sea, then the health.
 	public const string Die = "enter Sea|wait 170";
 
-	// Walks 30 on from the start, within reach of the big stone, the trunk and the carcass.
+	// Walks 30 on from the start: a tool reaches the palm, the big stone and the carcass, the bone
+	// bow the monkey.
 	public const string WalkUp = "move 0 1|wait 1.5|move 0 0|wait 0.1";
 
 	public static int Has(string k) => P.PlayerObjects.TryGetValue(k, out int n) ? n : 0;
@@ -87,7 +88,7 @@ public class SurvivalTests
 	public void Ressuraction()
 	{
 		Island("", "tap Wood|Collect DownCircle|move 0 1|wait 1|move 0 0|" + Die);
-		string o = More("FPSController Ressuraction");
+		string o = More("ResBtn onClick");
 		Assert.Contains("Scene LanchScreenInGame", o);
 		Assert.Equal(100, P.HP);
 		Assert.Equal(1, Has("Wood"));
@@ -109,7 +110,7 @@ public class SurvivalTests
 	{
 		Island("Stick 1 Rock 1", "tap palm1");
 		Assert.False(P.CutDownBtn.GetComponent<Button>().interactable);
-		More(Tool("StoneAxe") + "|tap palm1|CutDown DownCircle|wait 1.2");
+		More(Tool("StoneAxe") + "|" + WalkUp + "|tap palm1|CutDown DownCircle|wait 1.2");
 		Assert.Equal(0, GameObject.Find("palm1").GetComponent<ObjectScript>().HP);
 		More("tap palm1(Clone)|CutDown DownCircle|wait 1.2");
 		Assert.False(On("palm1(Clone)"));
@@ -195,7 +196,7 @@ public class SurvivalTests
 	[Fact]
 	public void Crafting()
 	{
-		Island("Wood 1", "CraftController OpenCraftFromGame|CraftController OpenCraftTab Instr");
+		Island("Wood 1", "CraftBtn onClick|CraftController OpenCraftTab Instr");
 		CraftController c = P.CraftContr;
 		Assert.True(c.CraftInstr.activeSelf && !c.CraftRes.activeSelf);
 		More("CraftController OpenCraftTab Res|Stick onClick");
@@ -215,14 +216,14 @@ public class SurvivalTests
 		Island("Wood 2", "CraftController OpenCraftFromGame|Plank onClick|CraftButton onClick|CraftController SkipCraftForGold|wait 0.1");
 		Assert.Equal(2, Has("Plank"));
 		Assert.Equal(9, PlayerPrefs.GetInt("Gold"));
-		More("Plank onClick|CraftButton onClick|CraftController SkipCraft|wait 0.1");
+		More("Plank onClick|CraftButton onClick|SkipButton onClick|wait 0.1");
 		Assert.Equal(4, Has("Plank"));
 	}
 
 	[Fact]
 	public void CookAtFire()
 	{
-		Island("Meat 2", "Canvas OpenBildingInterface|aim Ground -1931 -68 1175|Firecamp onClick|MBuildAccept onClick|Canvas CloseBuildingInterface|aim none|tap Fire");
+		Island("Meat 2", "Canvas OpenBildingInterface|aim Ground -1931 -68 1175|Firecamp onClick|MBuildAccept onClick|MCloseBuildingButton onClick|aim none|tap Fire");
 		Assert.True(On("CraftFoodWindow"));
 		More("CraftFoodController OpenCraftTab Cook|FiredMeat onClick|CraftButton onClick|wait 6.2");
 		Assert.Equal((1, 1), (Has("FiredMeat"), Has("Meat")));

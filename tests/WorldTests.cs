@@ -117,12 +117,12 @@ public class WorldTests
 		P.HP = 40;
 		Assert.Contains("SkipTime active", Play.More("tap Bed", "show SkipTime"));
 		Assert.False(P.gameObject.activeSelf);
-		Play.More("SkipSlider set_value 14", "GameController StartSkipTime", "wait 75");
+		Play.More("SkipSlider set_value 14", "SkipButton onClick", "wait 75");
 		Assert.Equal(22, T.IHour);
 		Assert.True(P.gameObject.activeSelf);
 		Assert.Equal(100, P.HP);
 		Assert.Equal(50, P.FOOD);
-		Play.More("tap Bed", "SkipSlider set_value 3", "GameController SkipSleepFunc");
+		Play.More("tap Bed", "SkipSlider set_value 3", "SkipButton onClick", "SkipSleepButton onClick");
 		Assert.Equal(1, T.IHour);
 		Assert.True(P.gameObject.activeSelf);
 	}
@@ -183,8 +183,8 @@ public class WorldTests
 	}
 
 	// A bow shoots only with arrows loaded in the quiver (the bone bow's case is in
-	// SurvivalRuleTests); each shot wounds and uses one. The carcass, in the bow's range, is out of
-	// reach for gathering (30).
+	// SurvivalRuleTests); each shot within its reach (100) wounds and uses one. The carcass, in the
+	// bow's reach, is out of reach for gathering (30); the monkey, 134 away, is out of the bow's.
 	[Fact]
 	public void Bow()
 	{
@@ -193,9 +193,10 @@ public class WorldTests
 		Assert.Equal(200, m.AnimalHP);
 		Play.More("FPSController OpenInventoryBtn", "Icon_Arrow onClick", "Use onClick", "FPSController CloseInventoryBtn");
 		Assert.Equal("5", P.ArrowQuiverCount.text);
-		Play.More("tap Buffalo");
+		Play.More("tap Buffalo", "tap Monkey", "Arms AfterAttack");
 		Assert.Null(P.InteractionObject);
-		Play.More("tap Monkey", "Arms AfterAttack");
+		Assert.Equal(200, m.AnimalHP);
+		Play.More("move 0 1", "wait 2", "move 0 0", "wait 0.1", "tap Monkey", "Arms AfterAttack");
 		Assert.True(m.AnimalHP < 200);
 		Assert.Equal("4", P.ArrowQuiverCount.text);
 	}
@@ -269,7 +270,7 @@ public class WorldTests
 		Build("Door", "WoodWallDoor");
 		Build("Chest", "Ground -1931 -68 1175");
 		string o = Play.More("Canvas CloseBuildingInterface", "tap ChestTop", "Icon_Wood onClick", "GameController CloseChest",
-			"Canvas SaveBtn", "show SaveWindow", "Save2 SavedOn", "Canvas SaveGame", "show InfoSave", "Canvas LoadGame", "wait 0.1");
+			"Canvas SaveBtn", "show SaveWindow", "Save2 onClick", "Canvas SaveGame", "show InfoSave", "Canvas LoadGame", "wait 0.1");
 		Assert.Contains("SaveWindow active", o);
 		Assert.Contains("slot 2", o);
 		Assert.Equal(new[] { "Foundation", "WoodWallDoor", "Chest" }, Parts());
@@ -308,14 +309,14 @@ public class WorldTests
 		Assert.Equal(min, T.IMinute);
 		Play.More("Canvas PauseClose", "wait 5");
 		Assert.NotEqual(min, T.IMinute);
-		string o = Play.More("Canvas SaveBtn", "Save3 SavedOn", "Canvas CloseSaveBtn", "Canvas PauseUp", "Canvas MenuUp");
+		string o = Play.More("Canvas SaveBtn", "Save3 onClick", "Canvas CloseSaveBtn", "Canvas PauseUp", "Canvas MenuUp");
 		Assert.Contains("Scene LanchScreenInGame", o);
 		Assert.Contains("Scene Menu", o);
 		Assert.Contains("Wood", PlayerPrefsX.GetStringArray("IslandPlayerObjectKeys3"));
 	}
 
 	// After 20 s of play the gift button fills and gives 5 gold, then starts again; the gift window
-	// shows a banner from the banner server.
+	// shows a banner from the banner server with its close button, each time it is opened.
 	[Fact]
 	public void Gift()
 	{
@@ -324,11 +325,17 @@ public class WorldTests
 		Image banner = P.PlayerInter.BL.transform.Find("ImageBanner").GetComponent<Image>();
 		Sprite blank = banner.sprite;
 		Assert.True(b.enabled);
-		Play.More("Canvas GetGiftGold", "Canvas GetGift", "wait 1");
+		Play.More("GiftGoldBtn onClick", "Canvas GetGift", "wait 1");
 		Assert.Equal(15, PlayerPrefs.GetInt("Gold"));
 		Assert.False(b.enabled);
 		Assert.True(P.PlayerInter.GiftWindow.activeSelf);
 		Assert.NotSame(blank, banner.sprite);
+		GameObject close = P.PlayerInter.BL.transform.Find("ButtonClose").gameObject;
+		Assert.True(close.activeSelf);
+		Play.More("ButtonClose onClick");
+		Assert.False(P.PlayerInter.GiftWindow.activeSelf);
+		Play.More("Canvas GetGift", "wait 1");
+		Assert.True(close.activeInHierarchy);
 	}
 
 	// The guide's first steps: moving, the Run and Jump buttons, and closing an information step.
