@@ -205,8 +205,9 @@ public class IconScript : MonoBehaviour
 
 
                 // Every other icon in the chosen slot returns to the inventory so the slot holds
-                // only this one; the chooser marker itself stays.
-                for (int i = 0; i < parent.childCount; i++)
+                // only this one; the chooser marker itself stays. The loop runs from the end, as
+                // each icon moved out shifts the ones after it.
+                for (int i = parent.childCount - 1; i >= 0; i--)
                 {
                     if (parent.GetChild(i).name != "ChooseIcon")
                     {
@@ -289,7 +290,8 @@ public class IconScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaving the icon cancels a pending remove; the placeholder also drops its clone markers.
+    /// Leaving the icon cancels a pending remove and drops the second-hand marker; the placeholder
+    /// also drops its clone markers.
     /// </summary>
     public void ImOut()
     {
@@ -305,9 +307,9 @@ public class IconScript : MonoBehaviour
         {
             if (transform.FindChild("RemoveClone") != null)
                 Destroy(transform.FindChild("RemoveClone").gameObject);
-
-            Destroy(SecondRemove);
         }
+
+        Destroy(SecondRemove);
 
 
 
@@ -347,10 +349,9 @@ public class IconScript : MonoBehaviour
             }
             if (P.PlayerObjects.ContainsKey(name))
             {
-                // The limit counts distinct stacks plus pieces of gear, so adding to an existing
-                // stack takes no new room, yet the check still runs; with 20 entries already
-                // stored one more still fits, allowing 21.
-                if(P.FurContr.ChestObjects.Count + P.FurContr.ChestEquipment.Count <= 20)
+                // The chest holds 20 entries, distinct stacks plus pieces of gear; adding to an
+                // existing stack takes no new room.
+                if(P.FurContr.ChestObjects.ContainsKey(name) || P.FurContr.ChestObjects.Count + P.FurContr.ChestEquipment.Count < 20)
                 {
                     print("ObjIn");
                     // Moving merges counts into an existing chest stack, then drops the whole
@@ -366,7 +367,7 @@ public class IconScript : MonoBehaviour
             else if (P.Equipment.Contains(gameObject))
             {
                 print("EqIn");
-                if(P.FurContr.ChestObjects.Count + P.FurContr.ChestEquipment.Count <= 20)
+                if(P.FurContr.ChestObjects.Count + P.FurContr.ChestEquipment.Count < 20)
                 {
                     P.FurContr.ChestEquipment.Add(gameObject);
                     P.Equipment.Remove(gameObject);
@@ -386,8 +387,7 @@ public class IconScript : MonoBehaviour
             else if (P.FurContr.ChestEquipment.Contains(gameObject))
             {
                 print("EqOut");
-                // The check is on the chest's fill even when gear leaves it, so gear cannot be
-                // taken out while the chest holds more than 20 entries.
+                // The chest never holds more than its 20 entries, so gear can always be taken out.
                 if (P.FurContr.ChestObjects.Count + P.FurContr.ChestEquipment.Count <= 20)
                 {
                     P.Equipment.Add(gameObject);

@@ -397,9 +397,10 @@ PlayerInter.ShowProgress();
 HitTimer = 0;
 }
 }
-// OneDead gates the death window.
+// OneDead gates the death window, so it opens once.
 if(HP<=0&&OneDead)
 {
+OneDead = false;
 PlayerDie();
 }
 // The buff counters below count whole seconds. 300 counts last about 5 minutes before the value
@@ -452,14 +453,6 @@ if(PlayerInter.RunKoef<=0)
 {
 StopEnergy++;
 if(StopEnergy>300)
-{
-PlayerInter.RunKoef = 0.05f;
-}
-}
-if (PlayerInter.RunKoef <= 0)
-{
-StopEnergy++;
-if (StopEnergy > 300)
 {
 PlayerInter.RunKoef = 0.05f;
 }
@@ -1854,6 +1847,11 @@ Slot.GetComponent<IconScript>().RemoveIcons();
 Slot.transform.SetParent(InventoryIcon.transform);
 EquipmentOnPlayer.Remove(Slot);
 }
+}
+// Only gear is put on; a resource, or a name that merely contains a food's, is not.
+if(CurrentObject.GetComponent<EquipmentScript>()==null)
+{
+return;
 }
 CurrentObject.GetComponent<EquipmentScript>().OnPlayer = true;
 EquipmentOnPlayer.Add(CurrentObject);

@@ -90,28 +90,33 @@ public class SurvivalRuleTests
 		Assert.False(On("cloneIcon_StoneKnife1"));
 	}
 
-	// Issue 10: an emptied bush regrows 120 s later once the player is over 200 away.
+	// Issue 10: an emptied bush regrows 120 s later once the player is over 200 away; the wood
+	// picked up from the ground comes back 120 s after it.
 	[Fact]
 	public void BushRegrows()
 	{
-		Island("", "tap Bush|Collect DownCircle|Collect DownCircle|Collect DownCircle|Collect DownCircle|wait 125");
+		Island("", "tap Bush|Collect DownCircle|Collect DownCircle|Collect DownCircle|Collect DownCircle|tap Wood|Collect DownCircle|wait 125");
 		ObjectScript b = GameObject.Find("Bush").GetComponent<ObjectScript>();
 		Assert.Equal(0, b.ObjResCount);
 		More("move 0 -1|wait 11");
 		Assert.InRange(b.ObjResCount, 1, 4);
+		MeshRenderer w = GameObject.Find("Wood").GetComponent<MeshRenderer>();
+		Assert.False(w.enabled);
+		More("wait 121");
+		Assert.True(w.enabled);
 	}
 
 	// Issue 10: the bone bow shoots only with arrows in the quiver; using arrows shows their count.
 	[Fact]
 	public void BowNeedsArrows()
 	{
-		string o = Island("Bone 2 Thread 2 Rope 1 Stick 1 Rock 1", Tool("BoneBow") + "|tap Monkey");
+		string o = Island("Bone 2 Thread 2 Rope 1 Stick 1 Rock 1", Tool("BoneBow") + "|" + WalkUp + "|tap Monkey");
 		Assert.Equal("cloneIcon_BoneBow1", P.WeaponOnHand.name);
 		Assert.DoesNotContain("Monkey (", o);
 		More(Make("Instr", "Arrow") + "|" + Use("Icon_Arrow"));
 		Assert.True(P.Icons[29].GetComponent<EquipmentScript>().OnPlayer);
 		Assert.Equal("5", P.ArrowQuiverCount.text);
-		Assert.Contains("Monkey (", More(WalkUp + "|tap Monkey"));
+		Assert.Contains("Monkey (", More("tap Monkey"));
 		Assert.True(P.ArmSc.InAttack);
 	}
 

@@ -116,6 +116,8 @@ public class SurvivalTests
 		Assert.False(On("palm1(Clone)"));
 		More("tap cloneWood|Collect DownCircle|tap cloneWood|Collect DownCircle");
 		Assert.Equal(2, Has("Wood"));
+		More("wait 120");
+		Assert.True(GameObject.Find("palm1").GetComponent<ObjectScript>().TreeChild.GetComponent<MeshRenderer>().enabled);
 	}
 
 	[Fact]

@@ -85,11 +85,12 @@ public class WorldRuleTests
 		Assert.Equal(Localization.GetText("#TutorialStep" + step), P.Tut.TutorialText.text);
 	}
 
-	// The meat pie's second info line is its own; Use with nothing chosen does nothing.
+	// The meat pie's second info line is its own; Use with nothing chosen, or with a resource,
+	// does nothing.
 	[Fact]
 	public void MeatPieInfoAndUseWithNothing()
 	{
-		Assert.DoesNotContain("Exception", Island("", "FPSController UseObject"));
+		Assert.DoesNotContain("Exception", Island("Wood 1", "FPSController UseObject", "FPSController OpenInventory", "Icon_Wood onClick", "FPSController UseObject"));
 		Text info2 = P.Icons.First(i => i.name == "Icon_MeatPie").transform.FindChild("Info2").GetComponent<Text>();
 		Assert.Equal(Localization.GetText("#GameIconMeatPieInfo2"), info2.text);
 	}
