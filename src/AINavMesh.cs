@@ -289,6 +289,9 @@ public class AINavMesh : MonoBehaviour
 			animalaudio.PlayOneShot (AnimalAudio [3]);
 		}
 		StopCoroutine ("IdelState");
+		// The stopped idle cycle may have been started at a patrol point, so it is allowed to
+		// start again once the player has gone.
+		OneIdel = true;
 		target = Player;
 		anim.SetInteger ("AnimalState", 2);
 		agent.speed = AnimalSpeed;

@@ -156,8 +156,7 @@ public class BannerLoader : MonoBehaviour {
 			yield break;
 		}
 
-		// isInit stays false after a failed config download; that case ends through
-		// eventParseError instead.
+		// A failed config download sets isInit with no banners, so the banner closes below.
 		while (!bannerManager.isInit)
 		{
 			yield return null;
@@ -171,9 +170,15 @@ public class BannerLoader : MonoBehaviour {
 			yield break;
 		}
 
-		// IsLoading turns true only once the sprite has been created.
+		// IsLoading turns true only once the sprite has been created; a banner whose image could
+		// not be loaded is dropped by the manager, and then the banner closes.
 		while (!thisBanner.IsLoading)
 		{
+			if (!bannerManager.Banners.Contains(thisBanner))
+			{
+				CloseBanner ();
+				yield break;
+			}
 			yield return null;
 		}
 

@@ -39,9 +39,11 @@ public class BannerManager : MonoBehaviour {
 		WWW w = new WWW (jsonURL);
 		yield return w;
 
-		// On error isInit is never set, so waiting loaders rely on eventParseError.
+		// On error the loaders that wait are closed through eventParseError; a later one finds no
+		// banner and closes.
 		if (w.error != null)
 		{
+			isInit = true;
 			if (eventParseError != null)
 				eventParseError(this,null);
 			Debug.LogError ("BannerManager ParseConfig dont load" + w.error);
@@ -73,7 +75,7 @@ public class BannerManager : MonoBehaviour {
 		isInit = true;
 	}
 
-	IEnumerator RealLoadImage(MyBanner banner)
+	IEnumerator RealLoadImage(MyBanner banner, int tries = 3)
 	{
 		WWW imageURLWWW = new WWW (banner.imageURL);
 		yield return imageURLWWW;
@@ -81,8 +83,14 @@ public class BannerManager : MonoBehaviour {
 		if (imageURLWWW.error != null) {
 			
 			Debug.LogError ("BannerManager Load Image Error" + imageURLWWW.error);
-			// A failed download is started again for the same banner.
-			StartCoroutine(RealLoadImage(banner));
+			// A failed download is started again for the same banner after a pause, three tries
+			// in all; then the banner is dropped, and a loader waiting for it closes.
+			if (tries > 1) {
+				yield return new WaitForSeconds (5f);
+				StartCoroutine(RealLoadImage(banner, tries - 1));
+			} else {
+				Banners.Remove (banner);
+			}
 
 			yield return null;
 			yield break;

@@ -28,7 +28,7 @@ public class BloodScript : MonoBehaviour {
 
 	void Update ()
 	{
-		if(!imgAttack.enabled)
+		if(!imgAttack || !imgAttack.enabled)
 			return;
 		
 		Color col = imgAttack.color;

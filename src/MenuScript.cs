@@ -123,8 +123,8 @@ public class MenuScript : MonoBehaviour
             Outline[] O;
             O = Con.GetComponents<Outline>();
             O[0].effectColor = Con.GetComponent<Outline>().effectColor + new Color(0, 0, 0, 0.6f);
-            O[1].effectColor = Con.GetComponent<Outline>().effectColor + new Color(0, 0, 0, 0.6f);
-            O[2].effectColor = Con.GetComponent<Outline>().effectColor + new Color(0, 0, 0, 0.6f);
+            O[1].effectColor = O[0].effectColor;
+            O[2].effectColor = O[0].effectColor;
         }
         else
         {
@@ -133,8 +133,8 @@ public class MenuScript : MonoBehaviour
             Outline[] O;
             O = Con.GetComponents<Outline>();
             O[0].effectColor = Con.GetComponent<Outline>().effectColor - new Color(0, 0, 0, 0.6f);
-            O[1].effectColor = Con.GetComponent<Outline>().effectColor - new Color(0, 0, 0, 0.6f);
-            O[2].effectColor = Con.GetComponent<Outline>().effectColor - new Color(0, 0, 0, 0.6f);
+            O[1].effectColor = O[0].effectColor;
+            O[2].effectColor = O[0].effectColor;
         }
 
         // A slot exists when its save-time key is present, and that text becomes the slot label.

@@ -48,7 +48,7 @@ public class MyAppodeal : IBannerAdListener, IInterstitialAdListener, IRewardedV
         Appodeal.disableNetwork("inmobi");
         // Init is called from MenuScript.Start on every menu load, so these calls repeat.
         Appodeal.confirm(Appodeal.SKIPPABLE_VIDEO);
-        Appodeal.initialize(appKey, Appodeal.INTERSTITIAL | Appodeal.SKIPPABLE_VIDEO | Appodeal.REWARDED_VIDEO);
+        Appodeal.initialize(appKey, Appodeal.INTERSTITIAL | Appodeal.SKIPPABLE_VIDEO | Appodeal.REWARDED_VIDEO | Appodeal.BANNER);
         // isInit gates every show method below.
         MyAppodeal.instance.isInit = true;
     }

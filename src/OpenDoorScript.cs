@@ -65,10 +65,10 @@ public class OpenDoorScript : MonoBehaviour {
 	}
 	
 	
-	//Закрытие двери в комнату
+	//Закрытие двери
 	IEnumerator TimeCloseDoor()
     {
-		yield return new WaitForSeconds(CloseDoorIn.length);
+		yield return new WaitForSeconds(InWhatWay=="In" ? CloseDoorIn.length : CloseDoorOut.length);
         InWhatWay = "";
 		DoorOpen=false;
 	}

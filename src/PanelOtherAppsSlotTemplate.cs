@@ -60,6 +60,7 @@ public class PanelOtherAppsSlotTemplate : MonoBehaviour
             Sprite newSprite = Sprite.Create(imageURLWWW.texture, new Rect(0, 0, imageURLWWW.texture.width, imageURLWWW.texture.height), Vector2.zero);
             callback(newSprite);
         }
+        imageURLWWW.Dispose();
     }
 
     private void SetImage(Sprite sprite)

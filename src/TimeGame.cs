@@ -169,12 +169,11 @@ public class TimeGame : MonoBehaviour {
     void Update () {
         if (IsTarget) {
             Vector3 rot = Target.transform.position - Player.transform.position;
-            Vector3 MainForward = Player.transform.forward.normalized - rot.normalized;
+            // The direction to the target as the player faces (x to the right, z ahead); the
+            // marker turns as the compass arrow does, so a target on the right points right.
+            Vector3 MainForward = Quaternion.Inverse(Player.transform.rotation) * rot;
             MainForward.Normalize();
-            // Multiplying by 360/PI doubles the angle in degrees. The angle is taken from the
-            // difference between the player's forward direction and the direction to the target,
-            // not from the target direction itself.
-            float AngleC = Mathf.Atan2(-MainForward.x, MainForward.z) * 360 / Mathf.PI;
+            float AngleC = Mathf.Atan2(MainForward.x, MainForward.z) * 180 / Mathf.PI;
             AngleC = AngleC - 360;
             AngleC %= 360;
             AngleC = -AngleC;
@@ -198,7 +197,6 @@ public class TimeGame : MonoBehaviour {
                 if (IHour >= 24) {
                     IDay++;
                     IHour = 0;
-                    ShowDay();
                     // Days and months count from zero and wrap at 30 and 12, so IDay runs 0..29
                     // and IMonth 0..11.
                     if (IDay >= 30) {
@@ -210,6 +208,7 @@ public class TimeGame : MonoBehaviour {
                         }
 
                     }
+                    ShowDay();
                 }
             }
         }
@@ -353,9 +352,9 @@ public class TimeGame : MonoBehaviour {
                     }
                     if (SunLight.intensity < 1) SunLight.intensity += 0.01f;
                     Color SunColor = SunLight.color;
-                    if (SunColor.r < 0.45f)
+                    if (SunColor.r > 0.45f)
                     {
-                        SunColor = SunColor + new Color(-0.01f, 0.001f, 0 , 0);
+                        SunColor = SunColor + new Color(-0.01f, 0.001f, 0.001f, 0);
                         SunLight.color = SunColor;
                     }
                 }

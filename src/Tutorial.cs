@@ -1094,7 +1094,7 @@ public class Tutorial : MonoBehaviour {
 			break;
 
 		case 32:
-			TutorialStep = 42;
+			TutorialStep = 33;
 			ShowTutorialStep (TutorialStep);
 			break;
 

@@ -128,6 +128,9 @@ namespace UnityEngine
 			}
 			catch (Exception e) { error = e.GetBaseException().Message; }
 		}
+
+		// The request is read whole when it is made, so nothing is held to release.
+		public void Dispose() { }
 	}
 
 	public static class Debug

@@ -54,13 +54,10 @@ public class MenuRuleTests
 		Assert.Equal("#NoSuchKey", Localization.GetText("#NoSuchKey"));
 	}
 
-	// A missing config closes the banner at once; a bad one is never shown and closes after 15 s.
-	[Theory]
-	[InlineData(null, "inactive")]
-	[InlineData("{\"GooglePlay\":[{", "active")]
-	public void BannerConfigErrorsCloseTheBanner(string config, string at1s)
+	// Plays the menu with this banner config (none: it can't be had).
+	static string WithConfig(string config, params string[] commands)
 	{
-		string dir = Directory.CreateTempSubdirectory().FullName, old = MarketSettings.Config, o;
+		string dir = Directory.CreateTempSubdirectory().FullName, old = MarketSettings.Config;
 		if (config != null)
 			File.WriteAllText(dir + "/com.example.island.txt", config);
 		MarketSettings.Config = "file://" + dir + "/";
@@ -68,15 +65,36 @@ public class MenuRuleTests
 		Object.Destroy(GameObject.Find("BannerManager"));
 		try
 		{
-			o = Play.Run("Menu", "wait 1", "show Banner", "show ButtonClose", "wait 15", "show Banner", "Menu PlayUp", "show SaveWindow");
+			return Play.Run("Menu", commands);
 		}
 		finally
 		{
 			MarketSettings.Config = old;
 			Object.Destroy(GameObject.Find("BannerManager"));
 		}
+	}
+
+	// A missing config closes the banner at once; a bad one is never shown and closes after 15 s.
+	[Theory]
+	[InlineData(null, "inactive")]
+	[InlineData("{\"GooglePlay\":[{", "active")]
+	public void BannerConfigErrorsCloseTheBanner(string config, string at1s)
+	{
+		string o = WithConfig(config, "wait 1", "show Banner", "show ButtonClose", "wait 15", "show Banner", "Menu PlayUp", "show SaveWindow");
 		Assert.Contains("Banner " + at1s + "\nButtonClose inactive\n", o);
 		Assert.Contains("Banner inactive\nSaveWindow active", o);
+	}
+
+	// With no config, or a banner whose image can't be had (tried three times, 5 s apart), the
+	// island's gift window closes instead of waiting with its close button hidden.
+	[Theory]
+	[InlineData(null)]
+	[InlineData("{\"GooglePlay\":[{\"AppName\":\"None\",\"AppURl\":\"com.example.none\"}]}")]
+	public void GiftWindowClosesWithoutABanner(string config)
+	{
+		string o = WithConfig(config, "scene Island", "Canvas GetGift", "wait 11", "show GiftWindow");
+		Assert.Contains("GiftWindow inactive", o);
+		Assert.Equal(config == null ? 0 : 3, System.Text.RegularExpressions.Regex.Matches(o, "Load Image Error").Count);
 	}
 
 	[Fact]

@@ -153,9 +153,9 @@ public class WorldTests
 		Assert.Equal("CloseDoorIn", d.DoorAnimator.state);
 	}
 
-	// An animal patrols, chases a player who comes near, attacks, dies of a pike's blows, lies as a
-	// corpse, is taken away after 30 s and comes back at its spawn point 120 s later once the
-	// player is far away.
+	// An animal patrols, chases a player who comes near and patrols again once the player has
+	// gone, attacks, dies of a pike's blows, lies as a corpse, is taken away after 30 s and comes
+	// back at its spawn point 120 s later once the player is far away.
 	[Fact]
 	public void Animals()
 	{
@@ -166,7 +166,10 @@ public class WorldTests
 		Play.More("move 0 1", "wait 4.5", "move 0 0", "wait 0.1");
 		Assert.Equal(2, m.anim.GetInteger("AnimalState"));
 		Assert.True(m.agent.destination == P.transform.position);
-		Play.More("move 0 1", "wait 1.8", "move 0 0", "wait 0.1");
+		Play.More("move 0 -1", "wait 6", "move 0 0", "wait 0.1");
+		Assert.Equal(1, m.anim.GetInteger("AnimalState"));
+		Assert.Contains(m.agent.destination, m.targets.Select(t => t.position));
+		Play.More("move 0 1", "wait 7.8", "move 0 0", "wait 0.1");
 		Assert.InRange(m.anim.GetInteger("AnimalState"), 3, 4);
 		Play.More("MonkeyBody SetDamageHelper");
 		Assert.Equal(90, P.HP);
@@ -214,7 +217,8 @@ public class WorldTests
 		Assert.True(a.bools["InIdle"]);
 	}
 
-	// An hour passes every 37 s of play; after 23 comes 0 of the next day; the sun is off at night.
+	// An hour passes every 37 s of play; after 23 comes 0 of the next day; the sun is off at night,
+	// and the dawn gives it back its day colour.
 	[Fact]
 	public void DayAndNight()
 	{
@@ -227,6 +231,11 @@ public class WorldTests
 		Assert.Equal(0, T.IHour);
 		Assert.Equal(2, T.IDay);
 		Assert.False(sun.enabled);
+		Play.More("wait 260");
+		Assert.Equal(7, T.IHour);
+		Assert.True(sun.enabled);
+		Assert.Equal(115 / 255f, sun.color.r, 0.02f);
+		Assert.Equal(176 / 255f, sun.color.b, 0.02f);
 	}
 
 	// A crate for gold, free gold, and the real-money panel: six prices, and a purchase the store
