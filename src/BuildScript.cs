@@ -140,6 +140,9 @@ public class BuildScript : MonoBehaviour {
 		// Destroy only takes effect at the end of the frame, so the old children still exist while
 		// the new ones are being created.
 		DestroyObjectChild(parentObjects);
+		// The candles and torches being destroyed no longer count as near the loaded ones.
+		Candles.Clear();
+		Torches.Clear();
 		ChestNumber = 0;
 
 
@@ -659,6 +662,8 @@ public class BuildScript : MonoBehaviour {
 
 				P.PlayerInter.ShowBuildingCount();
 
+				Candles.Remove(listObjects[lastObj]);
+				Torches.Remove(listObjects[lastObj]);
 				Destroy(listObjects[lastObj]);
 				listObjects.RemoveAt(lastObj);
 			}

@@ -152,7 +152,7 @@ public class CraftController : MonoBehaviour {
 				CraftTime.text = ""+ CraftSeconds+" "+Sec;
 			}
 			// The timer state is reset before Craft() runs, because Craft() calls ViewCraft and
-			// OpenCraft. Those only rebuild the slots while the fill amount is 0.
+			// OpenCraft. Those only rebuild the slots while no craft is running.
 			if(AllProgress >=100f){
 			    AllProgress=0f;
 				ProgressTimer = 0f;
@@ -177,7 +177,7 @@ public class CraftController : MonoBehaviour {
 		CraftName.text ="";
 		// The slots, result and countdown are cleared only when no craft is running. Reopening
 		// during a craft keeps its display.
-		if(ForegroundIm.fillAmount<=0f){
+		if(!TimerStart){
 		    CraftSeconds=0;
 		    CraftTime.text = ""+ CraftSeconds+" "+Sec;
 			CraftButtonText.text = "" +CraftString;
@@ -387,9 +387,9 @@ public class CraftController : MonoBehaviour {
 	#region Craft
 
 	public void ViewCraft(CraftScript CurCraft){//При просмотре Крафта
-		// A fill amount above 0 means a craft is running. Viewing another recipe is ignored then,
-		// so the slots keep showing the recipe in progress.
-		if(ForegroundIm.fillAmount<=0f){
+		// While a craft is running, viewing another recipe is ignored, so the slots keep showing
+		// the recipe in progress (the bar is still empty for its first tick).
+		if(!TimerStart){
 			for (int i = 0; i < CraftSlot.Length; i++) {
 				for (int j = 0; j < CraftSlot[i].transform.childCount; j++) {
 					if(CraftSlot[i].transform.GetChild(j).tag!="UI"){
@@ -593,6 +593,15 @@ public class CraftController : MonoBehaviour {
 				}
 			}
 			CraftScript CSC = CurrentCraft.GetComponent<CraftScript>();
+			// Ingredients are taken only now: if the player no longer holds enough of them, nothing
+			// is made and nothing is taken.
+			bool HasIngredients = true;
+			for (int i = 0; i < CSC.NameOfIngredient.Length; i++) {
+				if(!P.PlayerObjects.ContainsKey(CSC.NameOfIngredient[i]) || P.PlayerObjects[CSC.NameOfIngredient[i]] < CSC.NumberOfIngredient[i]*CraftCount){
+					HasIngredients = false;
+				}
+			}
+			if(HasIngredients){
 			if(IsItInstr){
 				for (int j = 0; j < CraftCount; j++) {
 					for (int i = 0; i < P.Icons.Length; i++) {
@@ -646,15 +655,17 @@ public class CraftController : MonoBehaviour {
 					P.PlayerObjects.Remove(CSC.NameOfIngredient[i]);
 				}
 			}
+			}
 			// Availability is rechecked only if the player is still looking at the recipe just
 			// crafted.
 			if(CurrentCraft == NextCraft){
 				IsCraftActive(CSC.NumberOfIngredient.Length,CSC);
 			}
 			P.PlayerInter.ShowBuildingCount();
-			P.ShowNewItem(CurrentCraft.name);
-			// The fill amount is 0 again here, so ViewCraft rebuilds the slots with the new
-			// counts.
+			if(HasIngredients){
+				P.ShowNewItem(CurrentCraft.name);
+			}
+			// No craft is running now, so ViewCraft rebuilds the slots with the new counts.
 			ViewCraft(NextCraft);
 			ShowCraftRes();
 			P.ArmSc.PlayPlayerSound("GetCraft");

@@ -112,7 +112,7 @@ public class CraftFoodController : MonoBehaviour
             }
 
             // Reaching 100 ends the cook: the bar and timers are reset before Craft() so that the
-            // OpenCraft and ViewCraft calls inside it see an empty bar and rebuild the window.
+            // OpenCraft and ViewCraft calls inside it see no cook running and rebuild the window.
             if (AllProgress >= 100)
             {
                 AllProgress = ProgressTimer = 0;
@@ -136,9 +136,9 @@ public class CraftFoodController : MonoBehaviour
 
         CraftName.text = string.Empty;
 
-        // An empty bar means no cook is running; only then are the old result and slot icons
-        // cleared, so reopening mid-cook keeps the running recipe on screen.
-        if (ForegroundIm.fillAmount <= 0)
+        // Only when no cook is running are the old result and slot icons cleared, so reopening
+        // mid-cook keeps the running recipe on screen.
+        if (!TimerStart)
         {
             CraftSeconds = 0;
             CraftTime.text = string.Empty + CraftSeconds + " " + Sec;
@@ -317,7 +317,8 @@ public class CraftFoodController : MonoBehaviour
     #region Функции просмотра крафта/ отображения количества инстр. и ресурсов для крафта 
     public void ViewCraft(CraftScript CurCraft)
     {
-        if (ForegroundIm.fillAmount <= 0)
+        // While a cook is running (its bar is still empty for the first tick) the view is kept.
+        if (!TimerStart)
         {
             // уничтоженние иконок с описаниями ресурсов в слотах
             for (int i = 0; i < CraftSlot.Length; i++)
@@ -577,6 +578,16 @@ public class CraftFoodController : MonoBehaviour
 
             CraftScript sC = CurrentCraft.GetComponent<CraftScript>();
 
+            // Ingredients are taken only now: if the player no longer holds enough of them,
+            // nothing is made and nothing is taken.
+            bool hasIngredients = true;
+            for (int i = 0; i < sC.NameOfIngredient.Length; i++)
+            {
+                if (!P.PlayerObjects.ContainsKey(sC.NameOfIngredient[i]) || P.PlayerObjects[sC.NameOfIngredient[i]] < sC.NumberOfIngredient[i] * CraftCount)
+                    hasIngredients = false;
+            }
+            if (hasIngredients)
+            {
             if (equipment)
             {
                 for (int u = 0; u < CraftCount; u++)
@@ -654,6 +665,7 @@ public class CraftFoodController : MonoBehaviour
                 if (P.PlayerObjects[sC.NameOfIngredient[i]] <= 0 && sC.NameOfIngredient[i] != "Boutle")
                     P.PlayerObjects.Remove(sC.NameOfIngredient[i]);
             }
+            }
 
             // Если крафтят одинаковый объект - то активируем кнопку крафта
             if (CurrentCraft == NextCraft)
@@ -661,7 +673,8 @@ public class CraftFoodController : MonoBehaviour
             
 
             P.PlayerInter.ShowBuildingCount();
-            P.ShowNewItem(CurrentCraft.name);        
+            if (hasIngredients)
+                P.ShowNewItem(CurrentCraft.name);
 
             // Rebuild the recipe view and the ingredient list so the counts show the new stock.
             ViewCraft(NextCraft);            

@@ -29,7 +29,8 @@ public class WallBeam : MonoBehaviour {
 	public void UpdateBeam()
 	{
 		Vector3 Pos = transform.position;
-
+		// A beam found by an earlier update may be gone; the rays below find the one there is now.
+		collBeam = null;
 
 		Res1=ChechRay(Pos, transform.right, dist, Color.green);
 		Res2=ChechRay(Pos, -1 * transform.right, dist, Color.red);

@@ -210,6 +210,11 @@ public class SurvivalTests
 		Assert.Equal(0, Has("Stick"));
 		More("wait 3.2");
 		Assert.Equal((2, 0), (Has("Stick"), Has("Wood")));
+		// Wood deleted while the craft runs: nothing is made.
+		P.PlayerObjects["Wood"] = 1;
+		string o = More("Stick onClick|CraftButton onClick|FPSController OpenInventory|Icon_Wood onClick|FPSController Delete|FPSController DeleteOk|wait 6.2");
+		Assert.DoesNotContain("Exception", o);
+		Assert.Equal((2, 0), (Has("Stick"), Has("Wood")));
 	}
 
 	[Fact]
@@ -229,5 +234,9 @@ public class SurvivalTests
 		Assert.True(On("CraftFoodWindow"));
 		More("CraftFoodController OpenCraftTab Cook|FiredMeat onClick|CraftButton onClick|wait 6.2");
 		Assert.Equal((1, 1), (Has("FiredMeat"), Has("Meat")));
+		// The last meat eaten while it cooks: nothing is cooked.
+		string o = More("FiredMeat onClick|CraftButton onClick|" + Use("Icon_Meat") + "|wait 6.2");
+		Assert.DoesNotContain("Exception", o);
+		Assert.Equal((1, 0), (Has("FiredMeat"), Has("Meat")));
 	}
 }

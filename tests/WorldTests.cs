@@ -137,6 +137,20 @@ public class WorldTests
 		Assert.True(P.gameObject.activeSelf);
 	}
 
+	// A placed candle is lit; one taken back does not keep the next candle there dark as if it
+	// stood near.
+	[Fact]
+	public void Candle()
+	{
+		bool Lit() => GameObject.Find("Buildings").transform.Find("Candle/Light").gameObject.activeSelf;
+		Island("Candle 1", "Canvas OpenBildingInterface");
+		Build("Candle", "Ground -1931 -68 1175");
+		Assert.True(Lit());
+		Play.More("BuildPanel RemoveMoveObject");
+		Build("Candle", "Ground -1931 -68 1175");
+		Assert.True(Lit());
+	}
+
 	// A door fitted into a wall's opening opens as the player walks in and closes as the player
 	// leaves.
 	[Fact]
