@@ -303,7 +303,7 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return EngineHost.tap && button == 0; }
 	}
 
-	// The host's side of the engine (see the shared plan for each member).
+	// The host's side of the engine.
 	public static class EngineHost
 	{
 		public const float FrameTime = 0.02f;

@@ -112,7 +112,7 @@ public class MenuRuleTests
 		Assert.Null(g[1, 3]);
 	}
 
-	// Issue 9: slot 1 (Wood, an arrow in the quiver) and slot 2 (Wood, Stick) each keep their own.
+	// Slot 1 (Wood, an arrow in the quiver) and slot 2 (Wood, Stick) each keep their own.
 	[Fact]
 	public void EachSlotKeepsItsOwnIsland()
 	{
@@ -130,7 +130,7 @@ public class MenuRuleTests
 		Assert.Equal(5, P.PlayerObjects["Arrow"]);
 	}
 
-	// Issue 9: a load and then a revive still save to the loaded slot, not to the last new game's.
+	// A load and then a revive still save to the loaded slot, not to the last new game's.
 	[Fact]
 	public void LoadAndReviveKeepTheSlot()
 	{

@@ -60,7 +60,7 @@ public class MenuJobTests
 		Assert.Equal(s + "On", C<Image>(s + "Button").sprite.name);
 	}
 
-	// Issue 3: the menu in English, SetLanguage Russian, and the island follows the saved language.
+	// The menu in English, SetLanguage Russian, and the island follows the saved language.
 	[Fact]
 	public void SetLanguageTurnsMenuAndIslandRussian()
 	{

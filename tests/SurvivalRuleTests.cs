@@ -90,7 +90,7 @@ public class SurvivalRuleTests
 		Assert.False(On("cloneIcon_StoneKnife1"));
 	}
 
-	// Issue 10: an emptied bush regrows 120 s later once the player is over 200 away; the wood
+	// An emptied bush regrows 120 s later once the player is over 200 away; the wood
 	// picked up from the ground comes back 120 s after it.
 	[Fact]
 	public void BushRegrows()
@@ -106,7 +106,7 @@ public class SurvivalRuleTests
 		Assert.True(w.enabled);
 	}
 
-	// Issue 10: the bone bow shoots only with arrows in the quiver; using arrows shows their count.
+	// The bone bow shoots only with arrows in the quiver; using arrows shows their count.
 	[Fact]
 	public void BowNeedsArrows()
 	{
@@ -120,7 +120,7 @@ public class SurvivalRuleTests
 		Assert.True(P.ArmSc.InAttack);
 	}
 
-	// Issue 10: deleting arrows (no gear to count down) closes the delete window.
+	// Deleting arrows (no gear to count down) closes the delete window.
 	[Fact]
 	public void DeleteArrows()
 	{
@@ -129,7 +129,7 @@ public class SurvivalRuleTests
 		Assert.Equal(0, Has("Arrow"));
 	}
 
-	// Issue 10: Fat is listed among the bench's resources.
+	// Fat is listed among the bench's resources.
 	[Fact]
 	public void FatInCraftList()
 	{
@@ -138,7 +138,7 @@ public class SurvivalRuleTests
 		Assert.Equal(P.CraftContr.CraftResScroll.transform, GameObject.Find("Icon_Glass").transform.parent.parent);
 	}
 
-	// Issue 5: walking (no gathering on the move), a jump that comes down again, turning unless a
+	// Walking (no gathering on the move), a jump that comes down again, turning unless a
 	// window is open, the sea's breath bar, a bush nearby, a run that ends when the player stops.
 	[Fact]
 	public void MoveLookWaterNear()

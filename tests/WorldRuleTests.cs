@@ -56,7 +56,7 @@ public class WorldRuleTests
 			f => Assert.InRange(Has(f), 5, 15));
 	}
 
-	// Issue 10: the guide closed at its last step (41, which opening the build panel at step 33
+	// The guide closed at its last step (41, which opening the build panel at step 33
 	// leads to) does not come back on the next start.
 	[Fact]
 	public void TutorialFinished()

@@ -64,7 +64,7 @@ static class WorldPlay
 
 public class WorldTests
 {
-	// Issue 6: a foundation placed on the ground uses one item, a wall snaps onto its edge, the
+	// A foundation placed on the ground uses one item, a wall snaps onto its edge, the
 	// last part is taken back and refunded, and delete mode removes a tapped part.
 	[Fact]
 	public void Building()
@@ -109,7 +109,7 @@ public class WorldTests
 	}
 
 	// Sleeping until the hours chosen have passed restores health and caps food; from hour 22,
-	// three hours skipped for an ad wake the player at 1 (issue 10).
+	// three hours skipped for an ad wake the player at 1.
 	[Fact]
 	public void Bed()
 	{
@@ -218,7 +218,7 @@ public class WorldTests
 		Assert.Equal("4", P.ArrowQuiverCount.text);
 	}
 
-	// A fish panics every 100 s, swims to its other point and rests there again (issue 10).
+	// A fish panics every 100 s, swims to its other point and rests there again.
 	[Fact]
 	public void Fish()
 	{
@@ -253,7 +253,7 @@ public class WorldTests
 	}
 
 	// A crate for gold, free gold, and the real-money panel: six prices, and a purchase the store
-	// does not approve leaves the gold as it was (issue 4).
+	// does not approve leaves the gold as it was.
 	[Fact]
 	public void Shop()
 	{
@@ -266,7 +266,7 @@ public class WorldTests
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(o, "showRewardedVideo"));
 	}
 
-	// Issue 4: a purchase the store approves adds its gold, and the shop shows it.
+	// A purchase the store approves adds its gold, and the shop shows it.
 	[Fact]
 	public void ShopApprovedPurchase()
 	{
