@@ -122,15 +122,15 @@ public class BannerLoader : MonoBehaviour {
 		isShow = false;
 
 		// A failed config download closes the banner through eventHandler.
-		if ((bool)bannerManager)
+		if (bannerManager)
 			bannerManager.eventParseError += eventHandler;
 
 		// The close button and backdrop stay hidden until a banner sprite is ready.
-		if ((bool)btnClose) {
+		if (btnClose) {
 			btnClose.SetActive (false);
 		}
 
-		if ((bool)imageBack) {
+		if (imageBack) {
 			imageBack.gameObject.SetActive (false);
 		}
 	}
@@ -184,16 +184,16 @@ public class BannerLoader : MonoBehaviour {
 
 		isShow = true;
 
-		if ((bool)imageBanner) {
+		if (imageBanner) {
 			imageBanner.sprite = thisBanner.appSprite;
 			imageBanner.color = new Color (1f, 1f, 1f, 1f);
 		}
 
-		if ((bool)btnClose) {
+		if (btnClose) {
 			btnClose.SetActive (true);
 		}
 
-		if ((bool)imageBack) {
+		if (imageBack) {
 			imageBack.gameObject.SetActive (true);
 		}
 
@@ -202,7 +202,7 @@ public class BannerLoader : MonoBehaviour {
 
 	public void CloseBanner()
 	{
-		if ((bool)btnClose)
+		if (btnClose)
 		{
 			// SkipBanner runs to its first yield immediately, so the scene load starts before
 			// deactivation stops the coroutine. Without a close button there is no scene change.
@@ -232,7 +232,7 @@ public class BannerLoader : MonoBehaviour {
 	{
 		// The manager persists across scenes, so it must not keep calling into this destroyed
 		// object.
-		if ((bool)bannerManager)
+		if (bannerManager)
 			bannerManager.eventParseError -= eventHandler;
 	}
 }

@@ -168,7 +168,7 @@ public class BuildScript : MonoBehaviour {
 			
 			// FindObjectOnName returns -1 for a name that is not in buildObjects, and that index
 			// would throw here.
-			GameObject obj = Instantiate(buildObjects[findIdObj]) as GameObject;
+			GameObject obj = Instantiate(buildObjects[findIdObj]);
 			obj.transform.parent = parentObjects.transform;
 			obj.transform.position = loadObjectPos[i];
 			obj.transform.rotation = loadObjectRotat[i];
@@ -453,7 +453,7 @@ public class BuildScript : MonoBehaviour {
 
 		if(moveObjects)
 			moveObjects.Select(false);
-		GameObject obj = Instantiate(buildObjects[selectItem]) as GameObject;
+		GameObject obj = Instantiate(buildObjects[selectItem]);
 		obj.transform.parent = parentObjects.transform;
 		moveObjects = obj.GetComponent<BuildBlock>();
 		moveObjects.MyInit(BuildType, buildObjects[selectItem].name);

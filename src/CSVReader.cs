@@ -8,7 +8,7 @@ public class CSVReader : MonoBehaviour
    {
       // The text is split on '\n' only, so a trailing '\r' is left on each line and excluded from
       // fields by the regex.
-      string[] lines = csvText.Split("\n"[0]);
+      string[] lines = csvText.Split('\n');
 
       //finding the max width of all the lines
       int width = 0;

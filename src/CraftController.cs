@@ -148,7 +148,7 @@ public class CraftController : MonoBehaviour {
 				// matches CraftSeconds = 5*CraftCount. Ticks start only after 0.1 s of frame time
 				// has built up and the leftover is dropped, so the real duration runs a little
 				// longer.
-				AllProgress+= CraftSpeed/10*(1f/(float)CraftCount);
+				AllProgress+= CraftSpeed/10*(1f/CraftCount);
 				CraftTime.text = ""+ CraftSeconds+" "+Sec;
 			}
 			// The timer state is reset before Craft() runs, because Craft() calls ViewCraft and

@@ -2435,7 +2435,7 @@ if(Slot.tag == "UISlot")
 {
 N[i].transform.SetParent(Slot);
 N[i].transform.position = Slot.position;
-N[i].transform.gameObject.SetActive(true);
+N[i].SetActive(true);
 N[i].transform.localScale = Slot.localScale;
 break;
 }

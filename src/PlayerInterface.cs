@@ -267,9 +267,9 @@ public class PlayerInterface : MonoBehaviour {
 		P.HP = Mathf.Clamp(P.HP, 0, 100);
 		P.FOOD = Mathf.Clamp(P.FOOD, 0, 100);
 		P.WATER = Mathf.Clamp(P.WATER, 0, 100);
-		progressFood.fillAmount = (float)P.FOOD / 100f;
-		progressWater.fillAmount = (float)P.WATER / 100f;
-		progressHP.fillAmount = (float)P.HP / 100f;
+		progressFood.fillAmount = P.FOOD / 100f;
+		progressWater.fillAmount = P.WATER / 100f;
+		progressHP.fillAmount = P.HP / 100f;
 		pHP.fillAmount = progressHP.fillAmount;
 		pWater.fillAmount = progressWater.fillAmount;
 		pFood.fillAmount = progressFood.fillAmount;

@@ -16,7 +16,7 @@ public class TouchInputDelta : MonoBehaviour {
        
         // This is the screen aspect ratio used to scale vertical drag, so equal finger travel on
         // both axes gives equal look deltas.
-        divs = (float)(Screen.height * 1.0f) / (float)(Screen.width*1.0f);
+        divs = (float)Screen.height / Screen.width;
 
         mouseSensity = relativeMouseSencity / Screen.width;
         // These are button areas in pixels anchored at the bottom corners. A touch that begins
