@@ -69,12 +69,12 @@ public class SaveLocal : MonoBehaviour
 			}
 			
 			string SaveTime = DateTime.UtcNow.ToString("dd MMMM yyyy HH:mm");
-			S.text = "" + SaveTime;
+			S.text = SaveTime;
 			
 			// The live gold sits under the unsuffixed "Gold" key and is copied into the slot here;
 			// loading copies it back.
 			PlayerPrefs.SetInt ("Gold" + SaveNumber, PlayerPrefs.GetInt ("Gold", 10));
-			PlayerPrefs.SetString ("IslandSaveTime" + SaveNumber, "" + SaveTime);
+			PlayerPrefs.SetString ("IslandSaveTime" + SaveNumber, SaveTime);
 			PlayerPrefs.SetInt ("IslandPlayerXP" + SaveNumber, P.HP);
 			PlayerPrefs.SetInt ("IslandPlayerWATER" + SaveNumber, P.WATER);
 			PlayerPrefs.SetInt ("IslandPlayerFOOD" + SaveNumber, P.FOOD);

@@ -330,9 +330,9 @@ public class TimeGame : MonoBehaviour {
                     // WaitTimer is set to 10 above once ambient has settled, and from then on the
                     // sky blend moves at half speed.
                     if (WaitTimer >= 10)
-                        Sky.SetFloat("_Blend", Blend + 0.005f * 1 / 1);
+                        Sky.SetFloat("_Blend", Blend + 0.005f);
                     else
-                        Sky.SetFloat("_Blend", Blend + 0.01f * 1 / 1);
+                        Sky.SetFloat("_Blend", Blend + 0.01f);
                 }
                 WaitTimer = 0;
                 if (RenderSettings.ambientIntensity <= 0.2f && Blend>=1)ChangeSkyToNight = false;
@@ -377,9 +377,9 @@ public class TimeGame : MonoBehaviour {
                 if (Blend > 0)
                 {
                     if (WaitTimer >= 10)
-                        Sky.SetFloat("_Blend", Blend - 0.005f * 1 / 1);
+                        Sky.SetFloat("_Blend", Blend - 0.005f);
                     else
-                        Sky.SetFloat("_Blend", Blend - 0.01f * 1 / 1);
+                        Sky.SetFloat("_Blend", Blend - 0.01f);
                 }
                 WaitTimer = 0;
                 // Blend is the value read before this frame's step, so the flag clears one frame
