@@ -15,7 +15,7 @@ public static class PlayerPrefsX
 	static float[] F(Vector3 v) { return new[] { v.x, v.y, v.z }; }
 	static float[] F(Quaternion q) { return new[] { q.x, q.y, q.z, q.w }; }
 	static Vector3 V(float[] f) { return f.Length == 0 ? Vector3.zero : new Vector3(f[0], f[1], f[2]); }
-	static Quaternion Q(float[] f) { return f.Length == 0 ? new Quaternion(0, 0, 0, 1) : new Quaternion(f[0], f[1], f[2], f[3]); }
+	static Quaternion Q(float[] f) { return f.Length == 0 ? Quaternion.identity : new Quaternion(f[0], f[1], f[2], f[3]); }
 
 	public static void SetStringArray(string key, string[] v) { Set(key, v); }
 	public static void SetIntArray(string key, int[] v) { Set(key, v); }
