@@ -172,14 +172,12 @@ public class AINavMesh : MonoBehaviour
 								// Random.Range with ints excludes the upper bound, so this picks
 								// clip 1 or 2, and OneAudio limits it to one roar per attack
 								// cycle.
-								int s = Random.Range (1, 3);
-								animalaudio.PlayOneShot (AnimalAudio [s]);
+								animalaudio.PlayOneShot (AnimalAudio [Random.Range (1, 3)]);
 								OneAudio = false;
 							}
 							// Picks AnimalState 3 or 4, the two attack animations; the 5 is
 							// excluded.
-							int a = Random.Range (3, 5);
-							anim.SetInteger ("AnimalState", a);
+							anim.SetInteger ("AnimalState", Random.Range (3, 5));
 							
 						} else {
 							anim.SetInteger ("AnimalState", 0);

@@ -117,8 +117,7 @@ public class BannerManager : MonoBehaviour {
 	
 	bool DontDestroyOnLoad(){
 
-		var otherSelf = FindObjectsOfType<BannerManager>();
-		if (otherSelf.Length > 1) {
+		if (FindObjectsOfType<BannerManager>().Length > 1) {
 			Destroy(this.gameObject);
 			return false;
 		}

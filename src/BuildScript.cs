@@ -237,10 +237,9 @@ public class BuildScript : MonoBehaviour {
 
 	private  void DestroyObjectChild(GameObject Obj)
 	{
-		int cnt=Obj.transform.childCount;
 		// Runs from the last child to the first so that indexes stay valid while children are
 		// removed.
-		for (int i = cnt - 1; i >= 0; i--) {
+		for (int i = Obj.transform.childCount - 1; i >= 0; i--) {
 			
 			Destroy(Obj.transform.GetChild(i).gameObject);
 		}

@@ -14,8 +14,7 @@ public class CraftScript : MonoBehaviour
 
 	void Start()
 	{
-		GameObject Player = GameObject.Find ("FPSController").gameObject;
-		P = Player.GetComponent<PlayerController> ();
+		P = GameObject.Find ("FPSController").GetComponent<PlayerController> ();
 	}
 
     public void CraftOn()
@@ -35,8 +34,7 @@ public class CraftScript : MonoBehaviour
 
     public void FindCraftName()
     {
-        GameObject Player = GameObject.Find("FPSController").gameObject;
-        P = Player.GetComponent<PlayerController>();
+        P = GameObject.Find("FPSController").GetComponent<PlayerController>();
   
         GameObject GO = null;
         for (int i = 0; i < P.Icons.Length; i++)

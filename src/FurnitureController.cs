@@ -67,8 +67,7 @@ public class FurnitureController : MonoBehaviour
         if (G.name=="ChestBox"||G.name=="Chest")
         {
             NameA = "Chest";
-            Transform ch = G.transform;
-            Anim = ch.FindChild("ChestTop").gameObject;
+            Anim = G.transform.FindChild("ChestTop").gameObject;
         }
         switch (G.name)
         {

@@ -123,8 +123,7 @@ public class IconScript : MonoBehaviour
                 {
                     // The placeholder "SecondIcon" acts for the weapon held in the right arm, so
                     // changes are applied to that weapon's first child.
-                    Transform SecondIcon = P.PlayerWindow.transform.Find("RightArm");
-                    Transform weapon = SecondIcon.GetChild(0);
+                    Transform weapon = P.PlayerWindow.transform.Find("RightArm").GetChild(0);
 
                     if (remove)
                     {
@@ -297,11 +296,9 @@ public class IconScript : MonoBehaviour
     {
         remove = false;
 
-        GameObject Remove = P.Remove;
-
         P.SomeIcone = false;
 
-        Remove.SetActive(false);
+        P.Remove.SetActive(false);
 
         if (name == "SecondIcon")
         {

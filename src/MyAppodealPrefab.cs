@@ -8,8 +8,7 @@ public class MyAppodealPrefab : MonoBehaviour
 {
     void Awake()
     {
-        MyAppodealPrefab[] myAppodealPrefabs = FindObjectsOfType<MyAppodealPrefab>();
-        if (myAppodealPrefabs.Length > 1)
+        if (FindObjectsOfType<MyAppodealPrefab>().Length > 1)
         {
             Destroy(gameObject);
         }

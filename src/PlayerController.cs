@@ -693,9 +693,7 @@ public void FindSomething(GameObject something)
 {
 if(something.tag == "Animal")
 {
-GameObject enemy = something;
-AINavMesh anin = enemy.GetComponent<AINavMesh>();
-CurrentEnemy = enemy;
+CurrentEnemy = something;
 if (WeaponOnHand != null&& WeaponOnHand.GetComponent<EquipmentScript>() != null && WeaponOnHand.GetComponent<EquipmentScript>().IsForAttack)
 {
 ArmSc.PlayerAnimation("attack1");
@@ -899,9 +897,7 @@ if(WeaponOnHand.name.Contains("Bow"))
 ArmSc.PlayerAnimation("attack1");
 }
 }
-GameObject enemy = hit.collider.gameObject;
-AINavMesh anin = enemy.GetComponent<AINavMesh>();
-CurrentEnemy = enemy;
+CurrentEnemy = hit.collider.gameObject;
 ArmSc.InAttack = true;
 }
 }
@@ -1081,14 +1077,13 @@ IsSbor = true;
 }
 else if(ObjTag == "Trees")
 {
-ISCollectTree = true;bool CanCollect = false;bool CanDo = false;
+ISCollectTree = true;
 if(InteractionObject.GetComponent<ObjectScript>().HP>0)
 {
 Circle1.SetActive(true);
 if (InteractionObject.GetComponent<ObjectScript>().ObjResCount > 0)
 {
 ActivateButton(CollectBtn, Circle1);
-CanCollect = true;
 }
 else
 {
@@ -1096,7 +1091,7 @@ Circle1.SetActive(false);
 }
 Circle2.SetActive(true);
 // Cut down is shown but greyed out unless the held tool has IsForTree.
-ActivateButton(CutDownBtn,Circle2);CutDownBtn.GetComponent<Button>().interactable = false;if(WeaponOnHand!=null&&WeaponOnHand.GetComponent<EquipmentScript>().IsForTree){CutDownBtn.GetComponent<Button>().interactable = true;CanDo = true;}
+ActivateButton(CutDownBtn,Circle2);CutDownBtn.GetComponent<Button>().interactable = false;if(WeaponOnHand!=null&&WeaponOnHand.GetComponent<EquipmentScript>().IsForTree){CutDownBtn.GetComponent<Button>().interactable = true;}
 }
 else
 {
@@ -1310,7 +1305,6 @@ public void CollectBush()
 				{
 					PlayerObjects["Leaf"]+=1;
 				}
-				bool ItemWasShow = true;
 				if(InteractionObject.name.Contains("palm3"))
 				{
 					// Random.Range(0f,10f) > 3 holds about 70% of the time, so a harvest gives the
@@ -1370,7 +1364,6 @@ if(CircleName == "CutDown")
 {
 if(WeaponOnHand!=null&&WeaponOnHand.GetComponent<EquipmentScript>().IsForTree)
 {
-string ShowObj = string.Empty;
 bool ItemWasShow =  false;
 ArmSc.PlayerAnimation("GetTree1");
 // Doubling deltaTime makes the hold take half of SborTime. With SborTime 2 the trunk falls after
@@ -1673,8 +1666,7 @@ StopInteractive();
 }
 public void ViewBoutle(GameObject B)
 {
-GameObject Txt = B.transform.FindChild("Text").gameObject;
-Txt.GetComponent<Text>().text = string.Empty+PlayerObjects["Boutle"];
+B.transform.FindChild("Text").GetComponent<Text>().text = string.Empty+PlayerObjects["Boutle"];
 GameObject BIcon = B.transform.FindChild("Boutle").gameObject;
 // Bottle icon: above 50 uses sprites[2], 1 to 50 uses sprites[1], and 0 uses sprites[0].
 if(PlayerObjects["Boutle"]>50)
@@ -1912,8 +1904,7 @@ if(CurrentObject!=null&&CurrentObject.name!="Icon_Boutle")
 {
 DeleteWindow.SetActive(true);
 Frame.SetActive(false);
-GameObject DIcon = DeleteWindow.transform.FindChild("DeleteIcon").gameObject;
-CloneDelet = Instantiate(CurrentObject,DIcon.transform.position,CurrentObject.transform.rotation)as GameObject;
+CloneDelet = Instantiate(CurrentObject,DeleteWindow.transform.FindChild("DeleteIcon").position,CurrentObject.transform.rotation)as GameObject;
 CloneDelet.transform.SetParent(DeleteWindow.transform);
 CloneDelet.transform.localScale = DeleteWindow.transform.FindChild("DeleteIcon").transform.localScale;
 }
@@ -2063,8 +2054,7 @@ FPS.DontRotate = false;}
 						Icons[v].transform.SetParent(Place);
 						Icons[v].transform.position = Place.position;
 						Frame.SetActive(false);
-						GameObject BIcon = Icons[v].transform.FindChild("Text").gameObject;
-						BIcon.GetComponent<Text>().text = string.Empty + PlayerObjects[ResoursesKeys[i]];
+						Icons[v].transform.FindChild("Text").GetComponent<Text>().text = string.Empty + PlayerObjects[ResoursesKeys[i]];
 					}
 					else
 					{
@@ -2146,8 +2136,7 @@ FPS.DontRotate = false;}
 				{
 					if (Icons[j].name == "Icon_" + ResoursesKeys[i] && ResoursesKeys[i]!="Icon_Boutle")
 					{
-						GameObject Txt = Icons[j].transform.FindChild("Text").gameObject;
-						Txt.GetComponent<Text>().text = string.Empty + D[ResoursesKeys[i]];
+						Icons[j].transform.FindChild("Text").GetComponent<Text>().text = string.Empty + D[ResoursesKeys[i]];
 						for (int k = 0; k < panel.transform.childCount; k++)
 						{
 							Transform Slot = panel.transform.GetChild(k);
@@ -2288,8 +2277,7 @@ Count--;
 }
 else if(PlayerObjects.ContainsKey(Name))
 {
-GameObject Txt = Icons[Key].transform.FindChild("Text").gameObject;
-Txt.GetComponent<Text>().text = string.Empty + PlayerObjects[Name];
+Icons[Key].transform.FindChild("Text").GetComponent<Text>().text = string.Empty + PlayerObjects[Name];
 for(int j = 0;j<Panel.transform.childCount;j++)
 {
 Transform Slot = Panel.transform.GetChild(j);
@@ -2375,8 +2363,7 @@ for(int j = 5;j<InInventoryOBjs[i].name.Length;j++)
 {
 Key+=InInventoryOBjs[i].name[j];
 }
-GameObject Txt = InInventoryOBjs[i].transform.FindChild("Text").gameObject;
-Txt.GetComponent<Text>().text = string.Empty+ PlayerObjects[Key];
+InInventoryOBjs[i].transform.FindChild("Text").GetComponent<Text>().text = string.Empty+ PlayerObjects[Key];
 }
 InInventoryOBjs[i].GetComponent<IconScript>().SetInGameIcon();
 }

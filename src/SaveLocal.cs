@@ -276,8 +276,6 @@ public class SaveLocal : MonoBehaviour
 				P.transform.position = new Vector3 (-1931f, -67.4f, 1166f);
 			}
 			
-			Quaternion rot = new Quaternion (0, 0, 0, 1);
-			
 			if (PlayerPrefs.HasKey ("IslandPlayerXP" + SaveNumber)) {
 				P.HP = PlayerPrefs.GetInt ("IslandPlayerXP" + SaveNumber);
 			} else {

@@ -407,8 +407,7 @@ public class TimeGame : MonoBehaviour {
         else
             CurrentHour = IHour;
         float z = -30 * CurrentHour;
-        Quaternion quat = Quaternion.Euler(new Vector3(0,0,z));
-        return quat;
+        return Quaternion.Euler(new Vector3(0,0,z));
     }
     float f = 0f;
 }

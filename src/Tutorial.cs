@@ -537,8 +537,7 @@ public class Tutorial : MonoBehaviour {
 			CreateInTutorial = Instantiate (kamen, Player.transform.position, kamen.transform.rotation) as GameObject;
                 CreateInTutorial.transform.position = Player.transform.position + Player.transform.forward * 10;
 			// The spawned stone is scaled down to 0.09 on every axis.
-			Vector3 size = new Vector3 (0.09f, 0.09f, 0.09f);
-			CreateInTutorial.transform.localScale = size;
+			CreateInTutorial.transform.localScale = new Vector3 (0.09f, 0.09f, 0.09f);
 			CreateInTutorial.name = "cloneStone";
 			CreateInTutorial.SetActive (true);
 
