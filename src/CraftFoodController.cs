@@ -270,17 +270,17 @@ public class CraftFoodController : MonoBehaviour
             CraftSeconds = 5 * CraftCount;
             CraftTime.text = string.Empty + CraftSeconds + " " + Sec;
 
-            int h = sC.NumberOfIngredient.Length;
+            int RCount = sC.NumberOfIngredient.Length;
             // Labels for the one-ingredient recipe start at index 0 (0+1-1), for two at 1 (i+2-1),
             // for three at 3 (i+3), the same start cells that ViewCraft uses.
-            for (int i = 0; i < h; i++)
+            for (int i = 0; i < RCount; i++)
             {
-                if (h >= 3)
-                    CraftSlotText[i + h].text = "x" + sC.NumberOfIngredient[i] * CraftCount;
+                if (RCount >= 3)
+                    CraftSlotText[i + RCount].text = "x" + sC.NumberOfIngredient[i] * CraftCount;
                 else
-                    CraftSlotText[i + h - 1].text = "x" + sC.NumberOfIngredient[i] * CraftCount;
+                    CraftSlotText[i + RCount - 1].text = "x" + sC.NumberOfIngredient[i] * CraftCount;
             }
-            IsCraftActive(h, NextCraft);
+            IsCraftActive(RCount, NextCraft);
         }
     }
     #endregion
@@ -412,14 +412,14 @@ public class CraftFoodController : MonoBehaviour
             }
 
 #region createItem
-            GameObject CraftRes = Instantiate(CurCraft.gameObject, CraftResult.transform.position, CurCraft.transform.rotation) as GameObject;
-            CraftRes.transform.SetParent(CraftResult.transform);
-            CraftRes.transform.localScale = CraftResult.transform.localScale;
-            Destroy(CraftRes.GetComponent<Button>());
+            GameObject Result = Instantiate(CurCraft.gameObject, CraftResult.transform.position, CurCraft.transform.rotation) as GameObject;
+            Result.transform.SetParent(CraftResult.transform);
+            Result.transform.localScale = CraftResult.transform.localScale;
+            Destroy(Result.GetComponent<Button>());
 
             // The first child of the result copy is removed before display.
-            if (CraftRes.transform.childCount > 0)
-                Destroy(CraftRes.transform.GetChild(0).gameObject);
+            if (Result.transform.childCount > 0)
+                Destroy(Result.transform.GetChild(0).gameObject);
 
             CraftName.text = CurCraft.CraftName;
 #endregion
@@ -432,13 +432,13 @@ public class CraftFoodController : MonoBehaviour
     /// </summary>
     void IsCraftActive(int R, CraftScript CurCraft)
     {
-        int count;
+        int firstSlot;
 
         if (R == 1)
         {
-            count = 0;
+            firstSlot = 0;
 
-            CraftSlot[count].SetActive(true);
+            CraftSlot[firstSlot].SetActive(true);
 			if (P.PlayerObjects.ContainsKey(CurCraft.NameOfIngredient[0]))
 			{
 				// The button is enabled only when every ingredient is owned at least
@@ -470,10 +470,10 @@ public class CraftFoodController : MonoBehaviour
 
         if (R == 2)
         {
-            count = 1;
+            firstSlot = 1;
 
-            CraftSlot[count].SetActive(true);
-            CraftSlot[count + 1].SetActive(true);
+            CraftSlot[firstSlot].SetActive(true);
+            CraftSlot[firstSlot + 1].SetActive(true);
 
 			if (P.PlayerObjects.ContainsKey(CurCraft.NameOfIngredient[0]) && P.PlayerObjects.ContainsKey(CurCraft.NameOfIngredient[1]))
 			{
@@ -503,11 +503,11 @@ public class CraftFoodController : MonoBehaviour
 
         if (R == 3)
         {
-            count = 3;
+            firstSlot = 3;
 
-            CraftSlot[count].SetActive(true);
-            CraftSlot[count + 1].SetActive(true);
-            CraftSlot[count + 2].SetActive(true);
+            CraftSlot[firstSlot].SetActive(true);
+            CraftSlot[firstSlot + 1].SetActive(true);
+            CraftSlot[firstSlot + 2].SetActive(true);
 			if (P.PlayerObjects.ContainsKey(CurCraft.NameOfIngredient[0]) &&
 				P.PlayerObjects.ContainsKey(CurCraft.NameOfIngredient[1]) &&
 				P.PlayerObjects.ContainsKey(CurCraft.NameOfIngredient[2]))
@@ -601,32 +601,32 @@ public class CraftFoodController : MonoBehaviour
                             else
                                 P.EquipmentForSave.Add(P.Icons[i].name, 1);
 
-                            GameObject CraftRes = Instantiate(P.Icons[i], P.Icons[i].transform.position, P.Icons[i].transform.rotation)
+                            GameObject CraftedItem = Instantiate(P.Icons[i], P.Icons[i].transform.position, P.Icons[i].transform.rotation)
                                 as GameObject;
 
                             // The clone name carries the running count for this icon, so the first
                             // craft gives "cloneIcon_X1", the next "cloneIcon_X2".
-                            CraftRes.name = "clone" + P.Icons[i].name + P.EquipmentForSave[P.Icons[i].name];
-                            CraftRes.transform.SetParent(P.Icons[i].transform.parent);
+                            CraftedItem.name = "clone" + P.Icons[i].name + P.EquipmentForSave[P.Icons[i].name];
+                            CraftedItem.transform.SetParent(P.Icons[i].transform.parent);
 
-                            EquipmentScript C = CraftRes.GetComponent<EquipmentScript>();
+                            EquipmentScript C = CraftedItem.GetComponent<EquipmentScript>();
                             C.SetParametre(CurrentCraft.name);
 
-                            CraftRes.tag = C.ESlot;       
-                            Transform durabl = CraftRes.transform.FindChild("Durability");
+                            CraftedItem.tag = C.ESlot;       
+                            Transform durabl = CraftedItem.transform.FindChild("Durability");
 
                             if (durabl != null)
                             {
                                 float fill = durabl.gameObject.GetComponent<Image>().fillAmount;
-                                string Durab = CraftRes.transform.FindChild("Info2").GetComponent<Text>().text;
-                                CraftRes.transform.FindChild("Info3").GetComponent<Text>().text =
-                                    P.Lang.SDamage + C.EAttack + P.Lang.SDurability + C.EDurability * fill + "/" + C.EDurability + "\n" + Durab;
+                                string InfoText = CraftedItem.transform.FindChild("Info2").GetComponent<Text>().text;
+                                CraftedItem.transform.FindChild("Info3").GetComponent<Text>().text =
+                                    P.Lang.SDamage + C.EAttack + P.Lang.SDurability + C.EDurability * fill + "/" + C.EDurability + "\n" + InfoText;
                             }
                             else
                             {
-                                string Durab = CraftRes.transform.FindChild("Info2").GetComponent<Text>().text;
-                                CraftRes.transform.FindChild("Info3").GetComponent<Text>().text =
-                                    P.Lang.SDamage + C.EAttack + "\n" + Durab;
+                                string InfoText = CraftedItem.transform.FindChild("Info2").GetComponent<Text>().text;
+                                CraftedItem.transform.FindChild("Info3").GetComponent<Text>().text =
+                                    P.Lang.SDamage + C.EAttack + "\n" + InfoText;
                             }
 
 
@@ -635,12 +635,12 @@ public class CraftFoodController : MonoBehaviour
                                 // At tutorial step 16 the newly made item is handed to the
                                 // tutorial.
                                 if ((P.Tut.TutorialStep == 16))
-                                    P.Tut.CreateInTutorial = CraftRes;
+                                    P.Tut.CreateInTutorial = CraftedItem;
                              }
                             
 
 
-                            P.Equipment.Add(CraftRes);
+                            P.Equipment.Add(CraftedItem);
                             break;
                         }
                     }

@@ -200,7 +200,7 @@ public class IconScript : MonoBehaviour
             {
                 Transform parent = P.ChooseIcon.transform.parent;
 
-                Transform _parent = P.Inventory.transform.FindChild("InventoryIcon");
+                Transform inventoryIcon = P.Inventory.transform.FindChild("InventoryIcon");
 
 
                 // Every other icon in the chosen slot returns to the inventory so the slot holds
@@ -211,7 +211,7 @@ public class IconScript : MonoBehaviour
                     if (parent.GetChild(i).name != "ChooseIcon")
                     {
                         parent.GetChild(i).GetComponent<IconScript>().InGameIcon = null;
-                        parent.GetChild(i).SetParent(_parent);
+                        parent.GetChild(i).SetParent(inventoryIcon);
                     }
                 }
                 InGameIcon = parent.gameObject;
@@ -339,25 +339,25 @@ public class IconScript : MonoBehaviour
     {
 		// The item key is the object name with its first five characters dropped; a name of five
 		// characters or fewer gives an empty key.
-		string name = string.Empty;
+		string key = string.Empty;
             for (int i = 5; i < gameObject.name.Length; i++)
             {
-                name += gameObject.name[i];
+                key += gameObject.name[i];
             }
-            if (P.PlayerObjects.ContainsKey(name))
+            if (P.PlayerObjects.ContainsKey(key))
             {
                 // The chest holds 20 entries, distinct stacks plus pieces of gear; adding to an
                 // existing stack takes no new room.
-                if(P.FurContr.ChestObjects.ContainsKey(name) || P.FurContr.ChestObjects.Count + P.FurContr.ChestEquipment.Count < 20)
+                if(P.FurContr.ChestObjects.ContainsKey(key) || P.FurContr.ChestObjects.Count + P.FurContr.ChestEquipment.Count < 20)
                 {
                     print("ObjIn");
                     // Moving merges counts into an existing chest stack, then drops the whole
                     // stack from the player.
-                    if (P.FurContr.ChestObjects.ContainsKey(name))
-                        P.FurContr.ChestObjects[name] += P.PlayerObjects[name];
+                    if (P.FurContr.ChestObjects.ContainsKey(key))
+                        P.FurContr.ChestObjects[key] += P.PlayerObjects[key];
                     else
-                        P.FurContr.ChestObjects.Add(name, P.PlayerObjects[name]);
-                    P.PlayerObjects.Remove(name);
+                        P.FurContr.ChestObjects.Add(key, P.PlayerObjects[key]);
+                    P.PlayerObjects.Remove(key);
                     P.FurContr.ShowChest();
                 }
             }
@@ -371,14 +371,14 @@ public class IconScript : MonoBehaviour
                     P.FurContr.ShowChest();
                 }
             }
-            else if (P.FurContr.ChestObjects.ContainsKey(name))
+            else if (P.FurContr.ChestObjects.ContainsKey(key))
             {
                 print("ObjOut");
-                if (P.PlayerObjects.ContainsKey(name))
-                    P.PlayerObjects[name] += P.FurContr.ChestObjects[name];
+                if (P.PlayerObjects.ContainsKey(key))
+                    P.PlayerObjects[key] += P.FurContr.ChestObjects[key];
                 else
-                    P.PlayerObjects.Add(name, P.FurContr.ChestObjects[name]);
-                P.FurContr.ChestObjects.Remove(name);
+                    P.PlayerObjects.Add(key, P.FurContr.ChestObjects[key]);
+                P.FurContr.ChestObjects.Remove(key);
                 P.FurContr.ShowChest();
             }
             else if (P.FurContr.ChestEquipment.Contains(gameObject))
