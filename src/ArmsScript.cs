@@ -53,7 +53,7 @@ public class ArmsScript : MonoBehaviour {
 	private float Timer;
 	private float KdTimer;
 	private float KdTimerRun;
-	private bool InHit = true;
+	private bool CanHit = true;
 	
 	//обьект с которым взаимодействуем
 	private List<AINavMesh> ReturnColor = new List<AINavMesh>(); 
@@ -281,9 +281,9 @@ public class ArmsScript : MonoBehaviour {
 					//Атакуем оружием
 					case "weapon":
 					//Атакуем оружием
-						if (InHit) 
+						if (CanHit) 
 						{
-							InHit = false;
+							CanHit = false;
 							int a = Random.Range(0,2);
 							if (a == 0) 
 							{
@@ -294,7 +294,7 @@ public class ArmsScript : MonoBehaviour {
 								Anim.Play ("hit weapon2");
 							}
 							// Coroutines cannot start on an inactive object, so the cooldown is
-							// skipped then and InHit stays false until AfterAttack2.
+							// skipped then and CanHit stays false until AfterAttack2.
 							if (gameObject.activeSelf)
 							{
 								StopCoroutine ("KdHit");
@@ -304,9 +304,9 @@ public class ArmsScript : MonoBehaviour {
 					break;
 					//Атакуем копьем
 					case "pike":
-						if (InHit) 
+						if (CanHit) 
 						{
-							InHit = false;
+							CanHit = false;
 							int a = Random.Range(0,2);
 							if (a == 0) 
 							{
@@ -322,9 +322,9 @@ public class ArmsScript : MonoBehaviour {
 					break;
 					//Атакуем луком
 					case "bow":
-						// The bow never clears InHit, so only the restarted cooldown and the
+						// The bow never clears CanHit, so only the restarted cooldown and the
 						// animation limit repeated shots.
-						if (InHit) 
+						if (CanHit) 
 						{
 							SoundSource.PlayOneShot (attackArrow);
 							Arrow.SetActive(true);
@@ -393,7 +393,7 @@ public class ArmsScript : MonoBehaviour {
 	private IEnumerator KdHit () 
 	{
 		yield return new WaitForSeconds(2); 
-		InHit = true;
+		CanHit = true;
 		
 	}			
 	
@@ -499,7 +499,7 @@ public class ArmsScript : MonoBehaviour {
 			{
 				name = "cloneIcon_Torch";
 			}
-			InHit = true;
+			CanHit = true;
 			switch (name)
 			{	
 				case "Icon_Boutle":
@@ -703,7 +703,7 @@ public class ArmsScript : MonoBehaviour {
 	{
 		
 		State = "idle";
-		InHit = true;
+		CanHit = true;
 		
 		if (Arrow.activeSelf)
 		{	

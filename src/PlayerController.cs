@@ -1,5 +1,5 @@
 using UnityEngine;using System.Collections;using System.Collections.Generic;using System.Linq;using UnityEngine.UI;using UnityEngine.SceneManagement;using UnityStandardAssets.ImageEffects;
-public class PlayerController : MonoBehaviour {public LanguageController Lang;public CraftController CraftContr;public CraftFoodController CraftFoodContr;public PlayerInterface PlayerInter;public PlayerSphere PS;public SaveLocal SaveInUser;public FurnitureController FurContr;public Tutorial Tut;public GoogleAnalyticsV4 Analitic;public BloodScript Blood;[Header("Индикаторы:")]private float IndicarorsTimer;private float HitTimer;public int HP;public int WATER;public int FOOD;public int RegenHp = 10;public bool StopWater;public bool StopFood;public bool StopHP;public bool IsSleep;private float StopWaterTimer;private float StopFoodTimer;private float SecTimer;private float StopCraftTimer;private float StopRegenTimer;private float StopWalkSpeed;private float StopEnergy;private float StopGod;[Header("Небо:")]public Material UnderWater;public Material Sky;public Transform Sun;public Transform Moon;public Transform SunCircle;private Material DaySkybox;private bool ChangeSkyLight;public TimeGame TimeG;[Header("Анимация:")]public ArmsScript ArmSc;[Header("Движение:")]public FirstPersonController FPS;public bool InFreshWater;public bool InSeaWater;public bool InRun;public bool InRunJoystick;[Header("Бой:")]public GameObject WeaponOnHand;private GameObject OldWeaponOnHand;public GameObject WeaponOnHandBeforeBuilding;public GameObject CurrentEnemy;private Image Durability;public GameObject Aim;public GameObject InventoryQuiver;public Text ArrowQuiverCount;public float TorchTimer;public bool StartTorchTimer;[Header("Вода:")]public Transform Point1;public GameObject IslandDayLight;public GameObject SeaWater;public GameObject SlotForWater;public bool PlayerInWater;public bool PlayerSwim;private bool OneWater;private BloomOptimized BO;private float BreathTimer;[Header("Панель быстрого доступа:")]public GameObject InventoryInGame;[Header("Панель быстрого доступа:")]public GameObject ChooseEquipment;public GameObject ChooseIcon;public bool StartTimerOpenChooseWindow;public float TimerOpenChooseWindow;[Header("Взаимодействие с объектами:")]public GameObject NewItem;[Header("Взаимодействие с объектами:")]public GameObject NewItem2;private Sprite OldItem;public GameObject InteractionObject;public GameObject Interaction;private bool IsInteractive;public GameObject Circle1;public GameObject Circle2;public GameObject Circle3;public GameObject Circle4;public GameObject CollectBtn;public GameObject CollectWaterBtn;public GameObject TearOffBtn;public GameObject SmashBtn;public GameObject CutDownBtn;public GameObject CircleAnimation;public bool CircleDown;public bool ISCollectTree;public bool IsCollectTree2;public bool IsSbor;public bool IsCollectBush;public bool IsCollectSand;public bool IsSborCorpse;private bool IsSmash;private bool IsCollectCorpse;public float Timer;public float SborTime = 2f;public string CircleName;public string InteractiveTag;public bool OnBuilding;public GameObject palmwood;public GameObject childStone;public GameObject childIron;[Header("Инвентарь:")]public GameObject Inventory;public Dictionary<string,int>PlayerObjects = new Dictionary<string, int>();public List<GameObject>EquipmentOnPlayer = new List<GameObject>();public List<GameObject>Equipment = new List<GameObject>();public string[]ResoursesKeys = new string[65];public string[]InstrumentKeys = new string[27];public string[]FoodKeys = new string[12];[Header("Инвентарь:")]public GameObject ObjectPanel;[Header("Инвентарь:")]public GameObject DeleteWindow;[Header("Инвентарь:")]public GameObject Frame;public GameObject PlayerWindow;public Transform PHead;public Transform PBody;public Transform PHightLeg;public Transform PBottomLeg;private string[]InGameIcon = new string[28];private string[]ClothesTags = new string[8];public string[]ObjectsTag = new string[10];public GameObject[]Icons;public GameObject CurrentObject;private GameObject CloneDelet;public Text InfoText;public Text InfoName;public GameObject Remove;public GameObject SecondIcon;[Header("Интерфейс:")]public Dictionary<string,int>EquipmentForSave = new Dictionary<string, int>();private string[]ObjectKeys;public bool SomeIcone;public Text TDelete;public Transform InvSlot;public GameObject InventoryIcon;[Header("Восстановление объектов:")]public Transform[]MonkeyPosition;[Header("Восстановление объектов:")]public Transform[]CrocodilePosition;[Header("Восстановление объектов:")]public Transform[]ElefantPosition;[Header("Восстановление объектов:")]public Transform[]PantherPosition;[Header("Восстановление объектов:")]public Transform[]RhinoPosition;public GameObject Monkey;public GameObject Crocodile;public GameObject Elefant;public GameObject Panther;public GameObject Rhino;private float TimerKdObject;private float TimerKdNature;private Vector3 DistanceToPlayer;public GameObject[]Fishes;public GameObject FishParent;[Header("Смерть:")]public GameObject DieWindow;[Header("Смерть:")]public GameObject ResBtn;public Text TDie;public bool OneRun = true;public bool OneRun2 = true;public List<string>KdNameObject = new List<string>();public List<Transform>KdPositionObject = new List<Transform>();private List<GameObject>KdNature = new List<GameObject>();public List<GameObject>Animals = new List<GameObject>();private bool OneDead = true;private void Start ()
+public class PlayerController : MonoBehaviour {public LanguageController Lang;public CraftController CraftContr;public CraftFoodController CraftFoodContr;public PlayerInterface PlayerInter;public PlayerSphere PS;public SaveLocal SaveInUser;public FurnitureController FurContr;public Tutorial Tut;public GoogleAnalyticsV4 Analitic;public BloodScript Blood;[Header("Индикаторы:")]private float IndicarorsTimer;private float HitTimer;public int HP;public int WATER;public int FOOD;public int RegenHp = 10;public bool StopWater;public bool StopFood;public bool StopHP;public bool IsSleep;private float StopWaterTimer;private float StopFoodTimer;private float SecTimer;private float StopCraftTimer;private float StopRegenTimer;private float StopWalkSpeedTimer;private float StopEnergyTimer;private float StopHPTimer;[Header("Небо:")]public Material UnderWater;public Material Sky;public Transform Sun;public Transform Moon;public Transform SunCircle;private Material DaySkybox;private bool ChangeSkyLight;public TimeGame TimeG;[Header("Анимация:")]public ArmsScript ArmSc;[Header("Движение:")]public FirstPersonController FPS;public bool InFreshWater;public bool InSeaWater;public bool InRun;public bool InRunJoystick;[Header("Бой:")]public GameObject WeaponOnHand;private GameObject OldWeaponOnHand;public GameObject WeaponOnHandBeforeBuilding;public GameObject CurrentEnemy;private Image Durability;public GameObject Aim;public GameObject InventoryQuiver;public Text ArrowQuiverCount;public float TorchTimer;public bool StartTorchTimer;[Header("Вода:")]public Transform Point1;public GameObject IslandDayLight;public GameObject SeaWater;public GameObject SlotForWater;public bool PlayerInWater;public bool PlayerSwim;private bool OneWater;private BloomOptimized BO;private float BreathTimer;[Header("Панель быстрого доступа:")]public GameObject InventoryInGame;[Header("Панель быстрого доступа:")]public GameObject ChooseEquipment;public GameObject ChooseIcon;public bool StartTimerOpenChooseWindow;public float TimerOpenChooseWindow;[Header("Взаимодействие с объектами:")]public GameObject NewItem;[Header("Взаимодействие с объектами:")]public GameObject NewItem2;private Sprite OldItem;public GameObject InteractionObject;public GameObject Interaction;private bool IsInteractive;public GameObject Circle1;public GameObject Circle2;public GameObject Circle3;public GameObject Circle4;public GameObject CollectBtn;public GameObject CollectWaterBtn;public GameObject TearOffBtn;public GameObject SmashBtn;public GameObject CutDownBtn;public GameObject CircleAnimation;public bool CircleDown;public bool ISCollectTree;public bool IsCollectTree2;public bool IsSbor;public bool IsCollectBush;public bool IsCollectSand;public bool IsSborCorpse;private bool IsSmash;private bool IsCollectCorpse;public float Timer;public float SborTime = 2f;public string CircleName;public string InteractiveTag;public bool OnBuilding;public GameObject palmwood;public GameObject childStone;public GameObject childIron;[Header("Инвентарь:")]public GameObject Inventory;public Dictionary<string,int>PlayerObjects = new Dictionary<string, int>();public List<GameObject>EquipmentOnPlayer = new List<GameObject>();public List<GameObject>Equipment = new List<GameObject>();public string[]ResoursesKeys = new string[65];public string[]InstrumentKeys = new string[27];public string[]FoodKeys = new string[12];[Header("Инвентарь:")]public GameObject ObjectPanel;[Header("Инвентарь:")]public GameObject DeleteWindow;[Header("Инвентарь:")]public GameObject Frame;public GameObject PlayerWindow;public Transform PHead;public Transform PBody;public Transform PHightLeg;public Transform PBottomLeg;private string[]InGameIcon = new string[28];private string[]ClothesTags = new string[8];public string[]ObjectsTag = new string[10];public GameObject[]Icons;public GameObject CurrentObject;private GameObject CloneDelet;public Text InfoText;public Text InfoName;public GameObject Remove;public GameObject SecondIcon;[Header("Интерфейс:")]public Dictionary<string,int>EquipmentForSave = new Dictionary<string, int>();private string[]ObjectKeys;public bool SomeIcone;public Text TDelete;public Transform InvSlot;public GameObject InventoryIcon;[Header("Восстановление объектов:")]public Transform[]MonkeyPosition;[Header("Восстановление объектов:")]public Transform[]CrocodilePosition;[Header("Восстановление объектов:")]public Transform[]ElefantPosition;[Header("Восстановление объектов:")]public Transform[]PantherPosition;[Header("Восстановление объектов:")]public Transform[]RhinoPosition;public GameObject Monkey;public GameObject Crocodile;public GameObject Elefant;public GameObject Panther;public GameObject Rhino;private float TimerKdObject;private float TimerKdNature;private Vector3 DistanceToPlayer;public GameObject[]Fishes;public GameObject FishParent;[Header("Смерть:")]public GameObject DieWindow;[Header("Смерть:")]public GameObject ResBtn;public Text TDie;public bool OneRun = true;public bool OneRun2 = true;public List<string>KdNameObject = new List<string>();public List<Transform>KdPositionObject = new List<Transform>();private List<GameObject>KdNature = new List<GameObject>();public List<GameObject>Animals = new List<GameObject>();private bool OneDead = true;private void Start ()
 {
 if (GameObject.Find("GAv4"))
 {
@@ -443,16 +443,16 @@ RegenHp = 10;
 }
 if(FPS.m_WalkSpeed!=20)
 {
-StopWalkSpeed++;
-if(StopWalkSpeed>300)
+StopWalkSpeedTimer++;
+if(StopWalkSpeedTimer>300)
 {
 FPS.m_WalkSpeed = 20;
 }
 }
 if(PlayerInter.RunKoef<=0)
 {
-StopEnergy++;
-if(StopEnergy>300)
+StopEnergyTimer++;
+if(StopEnergyTimer>300)
 {
 PlayerInter.RunKoef = 0.05f;
 }
@@ -461,8 +461,8 @@ PlayerInter.RunKoef = 0.05f;
 // immunity.
 if (StopHP)
 {
-StopGod++;
-if (StopGod > 5)
+StopHPTimer++;
+if (StopHPTimer > 5)
 {
 StopHP = false;
 }
@@ -1760,15 +1760,15 @@ case "Icon_MeatSouce":
 	break;
 case "Icon_Sobremessa":
 	FPS.m_WalkSpeed = 27;
-	StopWalkSpeed = 0;
+	StopWalkSpeedTimer = 0;
 	break;
 case "Icon_BerriePie":
 	PlayerInter.RunKoef = 0;
-	StopEnergy = 0;
+	StopEnergyTimer = 0;
 	break;
 case "Icon_MeatPie":
 	StopHP = true;
-	StopGod = 0;
+	StopHPTimer = 0;
 	break;
 }
 }
@@ -2067,8 +2067,8 @@ FPS.DontRotate = false;}
 				}
 			}
 		}
-		int Count = 0;
-		// Count follows the foreach position, so Equipment[Count] is the current item.
+		int Index = 0;
+		// Index follows the foreach position, so Equipment[Index] is the current item.
 		foreach(GameObject i in Equipment)
 		{
 			for (int j = 0; j < ObjectPanel.transform.childCount; j++)
@@ -2076,54 +2076,54 @@ FPS.DontRotate = false;}
 				Transform Slot = ObjectPanel.transform.GetChild(j);
 				if (Slot.tag == "UISlot")
 				{
-					if (Slot.childCount == 0 || Slot.GetChild(0) == Equipment [Count])
+					if (Slot.childCount == 0 || Slot.GetChild(0) == Equipment [Index])
 					{
-						if (Equipment [Count].GetComponent<EquipmentScript> ().OnPlayer) {
-							if (Equipment [Count].GetComponent<EquipmentScript> ().ESlot == "BothArms") {
+						if (Equipment [Index].GetComponent<EquipmentScript> ().OnPlayer) {
+							if (Equipment [Index].GetComponent<EquipmentScript> ().ESlot == "BothArms") {
 								for (int n = 0; n < Equipment.Count; n++) {
 									if (Equipment [n].tag == "LeftArm" || Equipment [n].tag == "RightArm" || Equipment [n].tag == "BothArms") {
 										Equipment [n].GetComponent<EquipmentScript> ().OnPlayer = false;
 									}
 								}
-								Equipment [Count].GetComponent<EquipmentScript> ().OnPlayer = true;
+								Equipment [Index].GetComponent<EquipmentScript> ().OnPlayer = true;
 								// A two-handed item is drawn in the right hand with a copy in the
 								// left. The old copy is destroyed first so only one SecondIcon
 								// exists.
 								Destroy (SecondIcon);
 								Transform Place = PlayerWindow.transform.Find ("RightArm");
-								Equipment [Count].transform.SetParent (Place);
-								Equipment [Count].transform.position = Place.position;
+								Equipment [Index].transform.SetParent (Place);
+								Equipment [Index].transform.position = Place.position;
 								Place = PlayerWindow.transform.Find ("LeftArm");
-								SecondIcon = Instantiate (Equipment [Count]);
+								SecondIcon = Instantiate (Equipment [Index]);
 								SecondIcon.transform.SetParent (Place);
 								SecondIcon.transform.position = Place.position;
 								SecondIcon.transform.localScale = Slot.localScale;
 								SecondIcon.name = "SecondIcon";
 								Frame.SetActive (false);
-								WeaponOnHand = Equipment [Count];
+								WeaponOnHand = Equipment [Index];
 							} else {
-								Transform Place = PlayerWindow.transform.Find (Equipment [Count].GetComponent<EquipmentScript> ().ESlot);
-								Equipment [Count].transform.SetParent (Place);
-								Equipment [Count].transform.position = Place.position;
-								Equipment [Count].transform.localScale = Slot.localScale;
+								Transform Place = PlayerWindow.transform.Find (Equipment [Index].GetComponent<EquipmentScript> ().ESlot);
+								Equipment [Index].transform.SetParent (Place);
+								Equipment [Index].transform.position = Place.position;
+								Equipment [Index].transform.localScale = Slot.localScale;
 								Frame.SetActive (false);
-								if (Equipment [Count].GetComponent<EquipmentScript> ().ESlot == "LeftArm" || Equipment [Count].GetComponent<EquipmentScript> ().ESlot == "RightArm") {
-									WeaponOnHand = Equipment [Count];
+								if (Equipment [Index].GetComponent<EquipmentScript> ().ESlot == "LeftArm" || Equipment [Index].GetComponent<EquipmentScript> ().ESlot == "RightArm") {
+									WeaponOnHand = Equipment [Index];
 								}
 							}
 						}
 						else
 						{
-							Equipment [Count].transform.SetParent(Slot);
-							Equipment [Count].transform.position = Slot.position;
-							Equipment [Count].SetActive(true);
-							Equipment [Count].transform.localScale = Slot.localScale;
+							Equipment [Index].transform.SetParent(Slot);
+							Equipment [Index].transform.position = Slot.position;
+							Equipment [Index].SetActive(true);
+							Equipment [Index].transform.localScale = Slot.localScale;
 						}
 						break;
 					}
 				}
 			}
-			Count++;
+			Index++;
 		}
 	}
 	public void ShowResourse(Dictionary<string,int> D, GameObject panel)
@@ -2161,62 +2161,62 @@ FPS.DontRotate = false;}
 	}
 	public void ShowEquipment(List<GameObject> D, GameObject panel)
 	{
-		int Count = 0;
+		int Index = 0;
 		foreach (GameObject i in D)
 		{
 			for (int k = 0; k < panel.transform.childCount; k++)
 			{
 				Transform Slot = panel.transform.GetChild(k);
-				if (Slot.childCount == 0 || Slot.GetChild(0) == D [Count])
+				if (Slot.childCount == 0 || Slot.GetChild(0) == D [Index])
 				{
-					if (D[Count].name != "Icon_Boutle")
+					if (D[Index].name != "Icon_Boutle")
 					{
-						D[Count].transform.SetParent(Slot);
-						D[Count].transform.position = Slot.position;
-						D[Count].SetActive(true);
-						D[Count].transform.localScale = Slot.localScale;
+						D[Index].transform.SetParent(Slot);
+						D[Index].transform.position = Slot.position;
+						D[Index].SetActive(true);
+						D[Index].transform.localScale = Slot.localScale;
 						break;
 					}
 				}
 			}
-			Count++;
+			Index++;
 		}
 	}
 	public void ShowEquipmentForChest(List<GameObject> D, GameObject panel)
 	{
-		int Count = 0;
+		int Index = 0;
 		foreach (GameObject i in D)
 		{
-			if (D[Count].GetComponent<EquipmentScript>() == false || D[Count].GetComponent<EquipmentScript>().OnPlayer == false)
+			if (D[Index].GetComponent<EquipmentScript>() == false || D[Index].GetComponent<EquipmentScript>().OnPlayer == false)
 			{
 				for (int k = 0; k < panel.transform.childCount; k++)
 				{
 					Transform Slot = panel.transform.GetChild(k);
-					if (Slot.childCount == 0 || Slot.GetChild(0) == D[Count])
+					if (Slot.childCount == 0 || Slot.GetChild(0) == D[Index])
 					{
-						if (D[Count].name != "Icon_Boutle")
+						if (D[Index].name != "Icon_Boutle")
 						{
-							D[Count].transform.SetParent(Slot);
-							D[Count].transform.position = Slot.position;
-							D[Count].SetActive(true);
-							D[Count].transform.localScale = Slot.localScale;
+							D[Index].transform.SetParent(Slot);
+							D[Index].transform.position = Slot.position;
+							D[Index].SetActive(true);
+							D[Index].transform.localScale = Slot.localScale;
 							break;
 						}
 					}
 				}
 			}
-			Count++;
+			Index++;
 		}
 	}
 public void FindPlace(string Name,GameObject Panel)
 {
 // If no icon matches, index 1 is used.
-int Key = 1;
+int IconIndex = 1;
 for(int j = 0;j<Icons.Length;j++)
 {
 if(Icons[j].name == "Icon_"+Name)
 {
-Key = j;
+IconIndex = j;
 break;
 }
 }
@@ -2231,25 +2231,25 @@ break;
 }
 if(HaveInThisArray)
 {
-int PassKeys = 0;
+int Index = 0;
 foreach(GameObject i in Equipment)
 {
 for(int j = 0;j<Panel.transform.childCount;j++)
 {
 Transform Slot = Panel.transform.GetChild(j);
-if(Slot.childCount == 0||Slot.GetChild(0) == Equipment[PassKeys])
+if(Slot.childCount == 0||Slot.GetChild(0) == Equipment[Index])
 {
 if(Slot.tag == "UISlot")
 {
-Equipment[PassKeys].transform.SetParent(Slot);
-Equipment[PassKeys].transform.position = Slot.position;
-Equipment[PassKeys].SetActive(true);
-Equipment[PassKeys].transform.localScale = Slot.localScale;
+Equipment[Index].transform.SetParent(Slot);
+Equipment[Index].transform.position = Slot.position;
+Equipment[Index].SetActive(true);
+Equipment[Index].transform.localScale = Slot.localScale;
 break;
 }
 }
 }
-PassKeys++;
+Index++;
 }
 int Count = 0;
 if(PlayerObjects.ContainsKey(Name))
@@ -2261,11 +2261,11 @@ Count = PlayerObjects[Name];
 for(int j = 0;j<Panel.transform.childCount;j++)
 {
 Transform Slot = Panel.transform.GetChild(j);
-if(Slot.childCount == 0||Slot.GetChild(0).name == Icons[Key].name)
+if(Slot.childCount == 0||Slot.GetChild(0).name == Icons[IconIndex].name)
 {
 if(Count>0)
 {
-GameObject Clone = Instantiate(Icons[Key],Slot.position,Icons[Key].transform.rotation)as GameObject;
+GameObject Clone = Instantiate(Icons[IconIndex],Slot.position,Icons[IconIndex].transform.rotation)as GameObject;
 Clone.transform.SetParent(Slot);
 Clone.SetActive(true);
 Clone.transform.localScale = Slot.localScale;
@@ -2277,18 +2277,18 @@ Count--;
 }
 else if(PlayerObjects.ContainsKey(Name))
 {
-Icons[Key].transform.FindChild("Text").GetComponent<Text>().text = string.Empty + PlayerObjects[Name];
+Icons[IconIndex].transform.FindChild("Text").GetComponent<Text>().text = string.Empty + PlayerObjects[Name];
 for(int j = 0;j<Panel.transform.childCount;j++)
 {
 Transform Slot = Panel.transform.GetChild(j);
-if(Slot.childCount == 0||Slot.GetChild(0).name == Icons[Key].name)
+if(Slot.childCount == 0||Slot.GetChild(0).name == Icons[IconIndex].name)
 {
 if(Slot.tag == "UISlot")
 {
-Icons[Key].transform.SetParent(Slot);
-Icons[Key].transform.position = Slot.position;
-Icons[Key].transform.localScale = Slot.localScale;
-Icons[Key].SetActive(true);
+Icons[IconIndex].transform.SetParent(Slot);
+Icons[IconIndex].transform.position = Slot.position;
+Icons[IconIndex].transform.localScale = Slot.localScale;
+Icons[IconIndex].SetActive(true);
 break;
 }
 }

@@ -206,13 +206,13 @@ public class PlayerInterface : MonoBehaviour {
 		//анимация выдвижения кнопок из фонаря
 		if (StartPositionRope)
         {
-			Vector3 reacher = Rope.transform.localPosition;
+			Vector3 ropePos = Rope.transform.localPosition;
 			// Lerp with factor deltaTime*3 eases toward RopeY without ever exactly reaching it, so
 			// the check below uses a 1 unit tolerance.
-			Rope.transform.localPosition = Vector3.Lerp(reacher, new Vector3(reacher.x, RopeY, reacher.z), Time.deltaTime * 3f);
+			Rope.transform.localPosition = Vector3.Lerp(ropePos, new Vector3(ropePos.x, RopeY, ropePos.z), Time.deltaTime * 3f);
 			// Buttons are toggled only once the lantern arrives; when it opens, MenuRope has
 			// already shown them before the move.
-			if((RopeY == EndY && reacher.y >= EndY - 1f) || RopeY == StartY && reacher.y <= (StartY + 1f)){
+			if((RopeY == EndY && ropePos.y >= EndY - 1f) || RopeY == StartY && ropePos.y <= (StartY + 1f)){
 				InventoreBtn.SetActive(ActiveButton);
 				CraftBtn.SetActive(ActiveButton);
 				BuildBtn.SetActive(ActiveButton);

@@ -93,15 +93,15 @@ public class SaveLocal : MonoBehaviour
 		PlayerPrefsX.SetQuaternion ("IslandCloudRot" + SaveNumber, TG.Clouds.rotation);
 
 		string[] pokey = new string[P.PlayerObjects.Count];
-		int[] poinfokey = new int[P.PlayerObjects.Count];
+		int[] povalue = new int[P.PlayerObjects.Count];
 		int poi = 0;
 		foreach (string key in P.PlayerObjects.Keys) {
 			pokey [poi] = key;
-			poinfokey [poi] = P.PlayerObjects [key];
+			povalue [poi] = P.PlayerObjects [key];
 			poi++;
 		}
 		PlayerPrefsX.SetStringArray ("IslandPlayerObjectKeys" + SaveNumber, pokey);
-		PlayerPrefsX.SetIntArray ("IslandPlayerObjectValue" + SaveNumber, poinfokey);
+		PlayerPrefsX.SetIntArray ("IslandPlayerObjectValue" + SaveNumber, povalue);
 
 		// Icons 29 and 30 are the arrow and bolt; at most one is recorded, and arrow wins if both
 		// are on.
@@ -115,7 +115,7 @@ public class SaveLocal : MonoBehaviour
 
 		int size = P.EquipmentForSave.Count;
 		string[] ekey = new string[size];
-		int[] einfokey = new int[size];
+		int[] evalue = new int[size];
 
 		List<float> EqDurability = new List<float> ();
 		List<string> EqClothes = new List<string> ();
@@ -127,7 +127,7 @@ public class SaveLocal : MonoBehaviour
 		// CreateEqupment appends to P.Equipment only if the two orders differ.
 		foreach (string key in P.EquipmentForSave.Keys) {
 			ekey [e] = key;
-			einfokey [e] = P.EquipmentForSave [key];
+			evalue [e] = P.EquipmentForSave [key];
 			for (int j = 0; j < P.Equipment.Count; j++) {
 				if (P.Equipment [j].name.Contains ("clone" + key)) {
 					Image DurabilityImage = P.Equipment [j].transform.FindChild ("Durability").gameObject.GetComponent<Image> ();
@@ -170,7 +170,7 @@ public class SaveLocal : MonoBehaviour
 		}
 		
 		PlayerPrefsX.SetStringArray ("IslandPlayerEquipmentKeys" + SaveNumber, ekey);
-		PlayerPrefsX.SetIntArray ("IslandPlayerEquipmentValue" + SaveNumber, einfokey);
+		PlayerPrefsX.SetIntArray ("IslandPlayerEquipmentValue" + SaveNumber, evalue);
 
 		PlayerPrefsX.SetFloatArray ("IslandPlayerEquipmentDurability" + SaveNumber, arrDurability);
 
@@ -317,13 +317,13 @@ public class SaveLocal : MonoBehaviour
 		}
 
 		string[] pokey = PlayerPrefsX.GetStringArray ("IslandPlayerObjectKeys" + SaveNumber);
-		int[] poinfokey = PlayerPrefsX.GetIntArray ("IslandPlayerObjectValue" + SaveNumber);
+		int[] povalue = PlayerPrefsX.GetIntArray ("IslandPlayerObjectValue" + SaveNumber);
 
 		// The inventory is replaced only if both arrays hold data; otherwise it stays as it is.
-		if (pokey.Length != 0 && poinfokey.Length != 0) {
+		if (pokey.Length != 0 && povalue.Length != 0) {
 			P.PlayerObjects.Clear ();
 			for (int i = 0; i < pokey.Length; i++) {
-				P.PlayerObjects.Add (pokey [i], poinfokey [i]);
+				P.PlayerObjects.Add (pokey [i], povalue [i]);
 			}
 		}
 
