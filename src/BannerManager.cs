@@ -52,13 +52,13 @@ public class BannerManager : MonoBehaviour {
 		}
 
 		if (w.text != null) {
-			JSONNode jsonString = JSON.Parse (w.text);
-			int BannerCount = jsonString [MarketID.ToString()].Count;
+			JSONNode config = JSON.Parse (w.text);
+			int BannerCount = config [MarketID.ToString()].Count;
 			for (int i =0;i< BannerCount;i++)
 			{
 				MyBanner banner = new MyBanner();
 
-				JSONNode bannerinfo = jsonString[MarketID.ToString()][i];
+				JSONNode bannerinfo = config[MarketID.ToString()][i];
 
 				string appName = bannerinfo["AppName"];
 				string appURl = bannerinfo["AppURl"];

@@ -568,7 +568,7 @@ public class BuildScript : MonoBehaviour {
 	public void CandleSetting(GameObject C)
 	{
 
-		if(IsCandleNear(C))
+		if(NoCandleNear(C))
 		C.transform.FindChild("Light").gameObject.SetActive(true);
 
 		Candles.Add(C);
@@ -577,7 +577,7 @@ public class BuildScript : MonoBehaviour {
 	/// Returns true when no existing candle is within 20 units and 10 units of height. Only the
 	/// first candle in a cluster gets an active Light.
 	/// </summary>
-	bool IsCandleNear(GameObject C)
+	bool NoCandleNear(GameObject C)
 	{
 		for(int i=0;i<Candles.Count;i++)
 		{
@@ -597,14 +597,14 @@ public class BuildScript : MonoBehaviour {
 		
 		// Only the first torch within a 20-unit radius keeps its AudioSource, so nearby torches do
 		// not stack the sound.
-		if(!IsTorchNear(C))
+		if(!NoTorchNear(C))
 			C.GetComponent<AudioSource>().enabled=false;
 
 		Torches.Add(C);
 
 		P.PlayerInter.AllAudio.Add(C.GetComponent<AudioSource>());
 	}
-	bool IsTorchNear(GameObject C)
+	bool NoTorchNear(GameObject C)
 	{
 		for(int i=0;i<Torches.Count;i++)
 		{

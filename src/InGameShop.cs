@@ -332,8 +332,8 @@ public class InGameShop : MonoBehaviour
             go.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = "x" + count[i];
         }
         // One row holds four items, rounded up: 9 items give 3 rows, or 480 units of height.
-        int count2 = box.Count % 4 == 0 ? box.Count / 4 : box.Count / 4 + 1;
-        ItemTemplate.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, count2 * 160);
+        int rowCount = box.Count % 4 == 0 ? box.Count / 4 : box.Count / 4 + 1;
+        ItemTemplate.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, rowCount * 160);
         PanelCase.SetActive(true);
     }
     private void OpenTACase()
@@ -433,8 +433,8 @@ public class InGameShop : MonoBehaviour
             go.transform.GetChild(0).GetComponent<Image>().sprite = allIcons.Find(x => x.name.Contains(box[i])).GetComponent<Image>().sprite;
             go.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = "x" + count[i];
         }
-        int count2 = box.Count % 4 == 0 ? box.Count / 4 : box.Count / 4 + 1;
-        ItemTemplate.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, count2 * 160);
+        int rowCount = box.Count % 4 == 0 ? box.Count / 4 : box.Count / 4 + 1;
+        ItemTemplate.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, rowCount * 160);
         PanelCase.SetActive(true);
         // Opening and then closing the inventory looks meant to refresh it with the newly added
         // equipment.
@@ -473,8 +473,8 @@ public class InGameShop : MonoBehaviour
             go.transform.GetChild(0).GetComponent<Image>().sprite = allIcons.Find(x => x.name.Contains(box[i])).GetComponent<Image>().sprite;
             go.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = "x" + count[i];
         }
-        int count2 = box.Count % 4 == 0 ? box.Count / 4 : box.Count / 4 + 1;
-        ItemTemplate.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, count2 * 160);
+        int rowCount = box.Count % 4 == 0 ? box.Count / 4 : box.Count / 4 + 1;
+        ItemTemplate.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, rowCount * 160);
         PanelCase.SetActive(true);
 
     }
@@ -510,8 +510,8 @@ public class InGameShop : MonoBehaviour
             go.transform.GetChild(0).GetComponent<Image>().sprite = allIcons.Find(x => x.name.Contains(box[i])).GetComponent<Image>().sprite;
             go.transform.GetChild(1).GetChild(0).GetComponent<Text>().text = "x" + count[i];
         }
-        int count2 = box.Count % 4 == 0 ? box.Count / 4 : box.Count / 4 + 1;
-        ItemTemplate.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, count2 * 160);
+        int rowCount = box.Count % 4 == 0 ? box.Count / 4 : box.Count / 4 + 1;
+        ItemTemplate.transform.parent.GetComponent<RectTransform>().sizeDelta = new Vector2(0, rowCount * 160);
         PanelCase.SetActive(true);
     }
     public void CloseCase()

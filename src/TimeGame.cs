@@ -168,10 +168,10 @@ public class TimeGame : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         if (IsTarget) {
-            Vector3 rot = Target.transform.position - Player.transform.position;
+            Vector3 toTarget = Target.transform.position - Player.transform.position;
             // The direction to the target as the player faces (x to the right, z ahead); the
             // marker turns as the compass arrow does, so a target on the right points right.
-            Vector3 MainForward = Quaternion.Inverse(Player.transform.rotation) * rot;
+            Vector3 MainForward = Quaternion.Inverse(Player.transform.rotation) * toTarget;
             MainForward.Normalize();
             float AngleC = Mathf.Atan2(MainForward.x, MainForward.z) * 180 / Mathf.PI;
             AngleC = AngleC - 360;

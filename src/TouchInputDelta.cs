@@ -59,13 +59,13 @@ public class TouchInputDelta : MonoBehaviour {
 		else if (Input.touchCount > 0) {
 			foreach (Touch t in Input.touches) {
 				if (t.phase == TouchPhase.Began) {
-                    bool AutoZagryzka = true;
+                    bool outsideZones = true;
                     foreach (Rect r in noToucheZones)
                     {
                         if (r.Contains(t.position))
-                        { AutoZagryzka = false; break; }
+                        { outsideZones = false; break; }
                     }
-                    if (AutoZagryzka) // если не попали туда то
+                    if (outsideZones) // если не попали туда то
                     {
                         isTouch = true;
                         touchId = t.fingerId;
