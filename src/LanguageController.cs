@@ -507,7 +507,4 @@ public class LanguageController : MonoBehaviour
 
         
     }
-
-    static Dictionary<string, int> ci;
-
 }

@@ -409,5 +409,4 @@ public class TimeGame : MonoBehaviour {
         float z = -30 * CurrentHour;
         return Quaternion.Euler(new Vector3(0,0,z));
     }
-    float f = 0f;
 }
